@@ -193,7 +193,7 @@ namespace Rectangles
                         AppState.Canvas.Axis = "Rslt3D";
                         // The header is refreshed so that it lists the rebuilt prism set before
                         // the canvas repaints.
-                        AppState.Header.HldrRfrsh();
+                        AppState.Header.RefreshHolder();
                         AppState.Canvas.Refresh();
                     }
 
@@ -385,7 +385,7 @@ namespace Rectangles
                     // The file goes under the startup folder in "User save" and is overwritten on
                     // every print. The path is shown before saving, whether or not the save
                     // succeeds.
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     // If the save fails, for example because the "User save" folder does not
                     // exist, nothing is reported beyond the path already shown.
@@ -649,7 +649,7 @@ namespace Rectangles
                     base.Dispose();
                     parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -843,7 +843,7 @@ namespace Rectangles
                     someB.Click += (object sender, EventArgs f) =>
                     {
                         AppState.Header.PrsmCreator();
-                        AppState.Header.HldrRfrsh();
+                        AppState.Header.RefreshHolder();
                         parent.Axis = "Rslt3D";
                         parent.Refresh();
 
@@ -1077,7 +1077,7 @@ namespace Rectangles
                         base.Dispose();
                         parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                         string path = System.Windows.Forms.Application.StartupPath;
-                        path = path + @"\User save\Print Screen.jpg";
+                        path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                         System.Windows.Forms.MessageBox.Show(path);
                         try { pa.Save(path, ImageFormat.Jpeg); }
                         catch (Exception e)
@@ -1352,7 +1352,7 @@ namespace Rectangles
                         base.Dispose();
                         parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                         string path = System.Windows.Forms.Application.StartupPath;
-                        path = path + @"\User save\Print Screen.jpg";
+                        path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                         System.Windows.Forms.MessageBox.Show(path);
                         try { pa.Save(path, ImageFormat.Jpeg); }
                         catch (Exception e)
@@ -1541,7 +1541,7 @@ namespace Rectangles
                     Bitmap pa = new Bitmap(parent.Width, parent.Height);
                     base.Dispose(); parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -1590,9 +1590,9 @@ namespace Rectangles
             parent.Controls.Add(this);
         }
         /// <summary>
-        /// Menu for an IsoMtrcs parent, with the same two items and rules as the ShwTime menu.
+        /// Menu for an IsometricView parent, with the same two items and rules as the ShwTime menu.
         /// </summary>
-        public CntxtMenu(Point p, IsoMtrcs parent)
+        public CntxtMenu(Point p, IsometricView parent)
         {
             Label buttons = new Label();
             buttons.Location = new System.Drawing.Point((2), (0));
@@ -1631,7 +1631,7 @@ namespace Rectangles
                     Bitmap pa = new Bitmap(parent.Width, parent.Height);
                     base.Dispose(); parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -1785,7 +1785,7 @@ namespace Rectangles
                     Bitmap pa = new Bitmap(parent.Width, parent.Height);
                     parent.Size = parent.OriginSize; base.Dispose(); parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -1974,7 +1974,7 @@ namespace Rectangles
                     parent.Size = parent.OriginSize; Bitmap pa = new Bitmap(parent.Width, parent.Height);
                     base.Dispose(); parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -2151,7 +2151,7 @@ namespace Rectangles
                     parent.Size = parent.OriginSize; Bitmap pa = new Bitmap(parent.Width, parent.Height);
                     base.Dispose(); parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -2293,7 +2293,7 @@ namespace Rectangles
                     parent.Size = parent.OriginSize; parent.Location = parent.OriLoca; base.Dispose();
                     parent.DrawToBitmap(pt, new Rectangle(Point.Empty, pt.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pt.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
@@ -2462,7 +2462,7 @@ namespace Rectangles
                     parent.Size = parent.OriginSize; parent.Location = parent.OriLoca; base.Dispose();
                     parent.DrawToBitmap(pt, new Rectangle(Point.Empty, pt.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
-                    path = path + @"\User save\Print Screen.jpg";
+                    path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     try { pt.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)

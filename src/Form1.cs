@@ -248,7 +248,7 @@ namespace Rectangles
                 Bitmap bmp = new Bitmap(scIntrBackground.Width, scIntrBackground.Height);
                 scIntrBackground.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
                 string dirIntro = Application.StartupPath;
-                dirIntro += "\\Intro Screen.jpg";
+                dirIntro = Path.Combine(dirIntro, "Intro Screen.jpg");
 
                 try
                 {
@@ -275,7 +275,7 @@ namespace Rectangles
                 scIntr.BackColor = Color.BlueViolet;
                 scIntr.SizeMode = PictureBoxSizeMode.StretchImage;
                 string Dir_Intro = Application.StartupPath;
-                Dir_Intro += "\\Intro Screen.jpg";
+                Dir_Intro = Path.Combine(Dir_Intro, "Intro Screen.jpg");
                 try
                 {
                     scIntr.Image = Image.FromFile(Dir_Intro);
@@ -500,7 +500,7 @@ namespace Rectangles
                 DsgVrt.DsgHrz.DsgCore.Location = new Point(DsgVrt.AxxY.Right, DsgVrt.AxxY.Top);
                 DsgVrt.DsgHrz.DsgCore.Size = AppConstants.ScreeLftOver.Size; ;
                 DsgVrt.DsgHrz.DsgCore.Holder.Size = AppConstants.ScreeLftOver.Size;
-                DsgVrt.DsgHrz.DsgCore.ClntDrwerer.FrntPan.Size = AppConstants.ScreeLftOver.Size;
+                DsgVrt.DsgHrz.DsgCore.ClntDrwerer.FrontPanel.Size = AppConstants.ScreeLftOver.Size;
                 // Places ClntDrwerer against the bottom edge of ForePanel, so its bottom lines up
                 // with the panel's bottom.
                 DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Location = new Point(DsgVrt.DsgHrz.DsgCore.ForePanel.Left, DsgVrt.DsgHrz.DsgCore.ForePanel.Height - DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Height);
@@ -531,7 +531,7 @@ namespace Rectangles
             DsgVrt.DsgHrz.DsgCore.Location = new Point(DsgVrt.AxxY.Right, DsgVrt.AxxY.Top);
             DsgVrt.DsgHrz.DsgCore.Size = AppConstants.ScreeLftOver.Size; ;
             DsgVrt.DsgHrz.DsgCore.Holder.Size = AppConstants.ScreeLftOver.Size;
-            DsgVrt.DsgHrz.DsgCore.ClntDrwerer.FrntPan.Size = AppConstants.ScreeLftOver.Size;
+            DsgVrt.DsgHrz.DsgCore.ClntDrwerer.FrontPanel.Size = AppConstants.ScreeLftOver.Size;
             DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Location = new Point(DsgVrt.DsgHrz.DsgCore.ForePanel.Left, DsgVrt.DsgHrz.DsgCore.ForePanel.Height - DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Height);
             Controls.Add(DsgVrt);
 
@@ -1167,7 +1167,7 @@ namespace Rectangles
         /// </summary>
         public void ShrtCut()
         {
-            IsoMtrcs IsM = new IsoMtrcs();
+            IsometricView IsM = new IsometricView();
             this.Hide();
             // The hidden main form is kept in AppConstants.LstForm. When the metrics form is
             // disposed, the handler closes it.

@@ -144,7 +144,7 @@ namespace Rectangles
                                 // height flips the axis.
                                 SpawnPoint = new Point(Value0Box.UsrVal, MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Height - Value1Box.UsrVal);
                                 CellSize = new Size(Value3Box.UsrVal, Value4Box.UsrVal);
-                                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axe = "Rslt";
+                                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axis = "Rslt";
                                 MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Invalidate();
                                 // This subtracts the height as well, so the control's top edge
                                 // lands where the rectangle's bottom sits at the user's Y. For
@@ -191,7 +191,7 @@ namespace Rectangles
                     {
                         if (e.Button == MouseButtons.Left)
                         {
-                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.RcCmbn();
+                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.CombineRectangles();
                             MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Invalidate();
                         }
                     };
@@ -298,8 +298,8 @@ namespace Rectangles
                             // The flags are flipped before HdrDsgn runs again, so the rebuild
                             // takes the 3D branch.
                             AppConstants.To2D = false; AppConstants.To3D = true;
-                            AppState.Canvas.PrsmDrw = true;
-                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axe = "D3";
+                            AppState.Canvas.PrismDrawing = true;
+                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axis = "D3";
                             MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Invalidate();
                             MyParent.DsgVrt.AxxCrss3D.BringToFront(); MyParent.DsgVrt.AxxCrss2D.SendToBack();
                             MyParent.DsgVrt.Invalidate();
@@ -400,12 +400,12 @@ namespace Rectangles
 
                             // Which creator runs depends on the canvas mode. PrsmDrw builds a
                             // Prism and KvdrDrw builds a Kvadr; if both flags are set, both run.
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 PrsmCreator();
                                 RefreshHolder();
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 MyKvadrCreator();
                                 // Only the main-block switch is left on before IntersectBlocks, so
@@ -428,12 +428,12 @@ namespace Rectangles
                     {
                         if (e.KeyData == Keys.Enter)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 PrsmCreator();
                                 RefreshHolder();
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 MyKvadrCreator();
                                 AppState.Canvas.MainBlockSwitch = true;
@@ -454,14 +454,14 @@ namespace Rectangles
                     {
                         if (e.KeyData == Keys.Enter)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
-                                if (AppState.Canvas.PrsmDrw)
+                                if (AppState.Canvas.PrismDrawing)
                                 {
                                     PrsmCreator();
                                     RefreshHolder();
                                 }
-                                if (AppState.Canvas.KvdrDrw)
+                                if (AppState.Canvas.BoxDrawing)
                                 {
                                     MyKvadrCreator();
                                     AppState.Canvas.MainBlockSwitch = true;
@@ -473,7 +473,7 @@ namespace Rectangles
                                 }
                                 RefreshHolder();
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 MyKvadrCreator();
                                 AppState.Canvas.MainBlockSwitch = true;
@@ -493,12 +493,12 @@ namespace Rectangles
                     {
                         if (e.KeyData == Keys.Enter)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 PrsmCreator();
                                 RefreshHolder();
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 MyKvadrCreator();
                                 AppState.Canvas.MainBlockSwitch = true;
@@ -516,12 +516,12 @@ namespace Rectangles
                     {
                         if (e.KeyData == Keys.Enter)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 PrsmCreator();
                                 RefreshHolder();
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 MyKvadrCreator();
                                 AppState.Canvas.MainBlockSwitch = true;
@@ -546,13 +546,13 @@ namespace Rectangles
                     {
                         if (e.Button == MouseButtons.Left)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 PrsmCreator();
                                 HolderPanel.Invalidate();
                                 RefreshHolder();
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 MyKvadrCreator();
                                 AppState.Canvas.MainBlockSwitch = true;
@@ -580,25 +580,25 @@ namespace Rectangles
                     {
                         if (e.Button == MouseButtons.Left)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 // FncActive toggles the operation. When it is on, the result is
                                 // computed; when it is off, the stored result list is cleared and
                                 // the canvas redrawn.
                                 if (combine.FncActive)
                                 {
-                                    AppState.Canvas.FncCmbn = true;
-                                    AppState.Canvas.CmbnPrsms();
+                                    AppState.Canvas.CombineFunction = true;
+                                    AppState.Canvas.CombinePrisms();
 
                                 }
                                 else if (!combine.FncActive)
                                 {
-                                    AppState.Canvas.FncCmbn = false;
+                                    AppState.Canvas.CombineFunction = false;
                                     AppConstants.CmbnPrsms3D.Clear();
                                     AppState.Canvas.Refresh();
                                 }
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 AppState.Canvas.MainBlockSwitch = false;
                                 AppState.Canvas.SubBlockSwitch = false;
@@ -608,7 +608,7 @@ namespace Rectangles
                             }
                             // Each operation switches the canvas to result view, whichever mode
                             // computed it.
-                            AppState.Canvas.Axe = "Rslt3D";
+                            AppState.Canvas.Axis = "Rslt3D";
                             AppState.Canvas.Refresh();
                         }
                     };
@@ -619,7 +619,7 @@ namespace Rectangles
                     {
                         if (e.Button == MouseButtons.Left)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 if (NtrsctPrsm.FncActive)
                                 {
@@ -634,7 +634,7 @@ namespace Rectangles
                                     AppState.Canvas.Refresh();
                                 }
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 AppState.Canvas.MainBlockSwitch = false;
                                 AppState.Canvas.SubBlockSwitch = false;
@@ -642,7 +642,7 @@ namespace Rectangles
                                 AppState.Canvas.ConjuctionSwitch = false;
                                 AppState.Canvas.IntersectBlocks();
                             }
-                            AppState.Canvas.Axe = "Rslt3D";
+                            AppState.Canvas.Axis = "Rslt3D";
                             AppState.Canvas.Refresh();
                         }
                     };
@@ -653,7 +653,7 @@ namespace Rectangles
                     {
                         if (e.Button == MouseButtons.Left)
                         {
-                            if (AppState.Canvas.PrsmDrw)
+                            if (AppState.Canvas.PrismDrawing)
                             {
                                 // When difference is turned on in prism mode, every prism is
                                 // rebuilt as a Kvadr. The cuboid subtraction runs, and the prism
@@ -686,7 +686,7 @@ namespace Rectangles
                                             Dif.AttachToParent(AppState.Canvas); Dif.CreateMe(); Dif.PrismColor = Kvd.CuboidColor; AppConstants.MPrisms.Add(Dif); AppConstants.PrismsToDraw.Add(Dif);
                                         }
                                     }
-                                    AppState.Canvas.Axe = "Rslt3D";
+                                    AppState.Canvas.Axis = "Rslt3D";
                                     RefreshHolder();
                                     AppState.Canvas.Refresh();
                                 }
@@ -707,12 +707,12 @@ namespace Rectangles
                                     // Once the cuboids are turned back into prisms, Kvadry is
                                     // cleared and all block switches are reset, so the canvas
                                     // holds prisms again.
-                                    AppState.Canvas.Axe = "Rslt3D"; AppState.Canvas.Kvadry.Clear(); AppState.Canvas.MainBlockSwitch = false; AppState.Canvas.SubBlockSwitch = false; AppState.Canvas.IntersectSwitch = false; AppState.Canvas.ConjuctionSwitch = false;
+                                    AppState.Canvas.Axis = "Rslt3D"; AppState.Canvas.Kvadry.Clear(); AppState.Canvas.MainBlockSwitch = false; AppState.Canvas.SubBlockSwitch = false; AppState.Canvas.IntersectSwitch = false; AppState.Canvas.ConjuctionSwitch = false;
                                     RefreshHolder();
                                     AppState.Canvas.Refresh();
                                 }
                             }
-                            if (AppState.Canvas.KvdrDrw)
+                            if (AppState.Canvas.BoxDrawing)
                             {
                                 if (diffr.FncActive)
                                 {
@@ -738,7 +738,7 @@ namespace Rectangles
                                     // Turning difference off in cuboid mode also switches the
                                     // canvas to prism mode, because the cuboids were just turned
                                     // into prisms.
-                                    AppState.Canvas.PrsmDrw = true; AppState.Canvas.KvdrDrw = false;
+                                    AppState.Canvas.PrismDrawing = true; AppState.Canvas.BoxDrawing = false;
                                     RefreshHolder();
                                     AppState.Canvas.Refresh();
                                 }
@@ -751,7 +751,7 @@ namespace Rectangles
                         {
                             MessageBox.Show("XButton1");
                             AppState.Canvas.IntersectBlocks();
-                            AppState.Canvas.ShwTm = true;
+                            AppState.Canvas.ShowTestDrawing = true;
                             AppState.Canvas.Refresh();
 
                         }
@@ -766,7 +766,7 @@ namespace Rectangles
                             // The six face-polygon lists are shared with PrsmCreator, which also
                             // clears them before it builds a prism.
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShwTm = false; MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Rndr = false;
+                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShowTestDrawing = false; MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.RenderRequested = false;
                             AppState.Canvas.Kvadry.Clear();
                             AppState.Canvas.Pruniky.Clear();
 
@@ -832,9 +832,9 @@ namespace Rectangles
                             try { AppConstants.justTwo.Dispose(); } catch (Exception E) { }
                             try { AppConstants.justOne.Dispose(); } catch (Exception E) { }
                             AppConstants.To2D = true;
-                            AppState.Canvas.PrsmDrw = false;
+                            AppState.Canvas.PrismDrawing = false;
                             AppConstants.To3D = false;
-                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axe = "D2";
+                            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axis = "D2";
                             MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Invalidate();
                             MyParent.DsgVrt.AxxCrss2D.BringToFront();
                             MyParent.DsgVrt.AxxCrss3D.SendToBack();
@@ -1152,7 +1152,7 @@ namespace Rectangles
         /// </summary>
         public void MoveSelected3D()
         {
-            if (AppState.Canvas.PrsmDrw)
+            if (AppState.Canvas.PrismDrawing)
             {
                 // With no prisms or no selection, a message is shown and nothing moves.
                 if (AppConstants.MPrisms.Count == 0)
@@ -1190,7 +1190,7 @@ namespace Rectangles
 
                 }
             }
-            if (AppState.Canvas.KvdrDrw)
+            if (AppState.Canvas.BoxDrawing)
             {
                 if (AppState.Canvas.Kvadry.Count == 0)
                 {
@@ -1221,7 +1221,7 @@ namespace Rectangles
             // Each selector is 22 px narrower than the list and one third of its height, so three
             // fit without scrolling.
             SpawnPoint = new Point(1, 1); CellSize = new Size(HolderPanel.Width - 22, HolderPanel.Height / 3);
-            if (AppState.Canvas.PrsmDrw)
+            if (AppState.Canvas.PrismDrawing)
             {
                 if (AppConstants.MPrisms.Count > 0)
                 {
@@ -1307,13 +1307,13 @@ namespace Rectangles
                             if (slct.Lnkadded)
                             {// adds a popup with an information    
                                 ToolTip LtlTp = new ToolTip();
-                                if (AppState.Canvas.PrsmDrw)
+                                if (AppState.Canvas.PrismDrawing)
                                 {
                                     LtlTp.SetToolTip(slct.ShadeOwer,
                                     slct.Lnk.Input[0].ToString() + "; " +
                                     slct.Lnk.Input[1].ToString() + "; " + slct.Lnk.Input[2].ToString() + "; ");
                                 }
-                                if (AppState.Canvas.KvdrDrw)
+                                if (AppState.Canvas.BoxDrawing)
                                 {
                                     LtlTp.SetToolTip(slct.ShadeOwer,
                                     slct.LnkKvdr.A.X.ToString() + "; " +
@@ -1360,7 +1360,7 @@ slct.Size;
                     HolderPanel.Invalidate();
                 }
             }
-            if (AppState.Canvas.KvdrDrw)
+            if (AppState.Canvas.BoxDrawing)
             {
                 if (AppState.Canvas.Kvadry.Count > 0)
                 {
@@ -1482,7 +1482,7 @@ slct.Size;
             else { int[] vlus = new int[] { Value0Box.UsrVal, Value1Box.UsrVal, Value2Box.UsrVal, Value3Box.UsrVal, Value4Box.UsrVal, Value5Box.UsrVal }; Inpt = vlus; }
             kvdr = new Kvadr(Inpt[0], Inpt[1], Inpt[2], Inpt[3], Inpt[4], Inpt[5]);
             kvdr.RndClr();
-            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axe = "Rslt3D"; AppState.Canvas.Kvadry.Add(kvdr);
+            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axis = "Rslt3D"; AppState.Canvas.Kvadry.Add(kvdr);
             AppState.Canvas.Refresh(); mve = new Move3dEventArgs(20, 20, 20); kvdr.ReceiveMove(mve, 100);
             AppState.Ticker.Tick += delegate (Object senderm, EventArgs m) { };
         }
@@ -1493,12 +1493,12 @@ slct.Size;
         /// </summary>
         public void PrsmCreator()
         {
-            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Rndr = false; MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShwTm = false;
+            MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.RenderRequested = false; MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShowTestDrawing = false;
             try
             {
-                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShwTm = false;
-                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Rndr = false;
-                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShwTm = false; MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Rndr = false;
+                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShowTestDrawing = false;
+                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.RenderRequested = false;
+                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.ShowTestDrawing = false; MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.RenderRequested = false;
 
                 // Uses the same default rule and offsets as MyKvadrCreator, but counts existing
                 // prisms instead of cuboids.
@@ -1532,7 +1532,7 @@ slct.Size;
                 // lists.
                 AppConstants.MPrisms.Add(Prsm);
                 AppConstants.PrismsToDraw.Add(Prsm);
-                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axe = "Rslt3D";
+                MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axis = "Rslt3D";
                 AppState.Canvas.Refresh();
             }
             catch (Exception)

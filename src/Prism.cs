@@ -69,7 +69,7 @@ namespace Rectangles
                 {
                     if (e.Button == MouseButtons.Left)
                     {
-                        if (AppState.Canvas.PrsmDrw)
+                        if (AppState.Canvas.PrismDrawing)
                         {
                             MessageBox.Show("e.Button == MouseButtons.Left");
                             AppState.Canvas.Refresh();
@@ -79,7 +79,7 @@ namespace Rectangles
                     {
                         MessageBox.Show("XButton1");
                         AppState.Canvas.IntersectBlocks();
-                        AppState.Canvas.ShwTm = true;
+                        AppState.Canvas.ShowTestDrawing = true;
                         AppState.Canvas.Refresh();
                     }
                 });
@@ -195,7 +195,7 @@ namespace Rectangles
                 // RctSubs holds just this box at this point, so this copies one entry into
                 // DifrPrsms3D.
                 foreach (Prism prsm in AppConstants.RctSubs) { AppConstants.DifrPrsms3D.Add(prsm); }
-                AppState.Canvas.Axe = "Rslt3D"; AppState.Canvas.Refresh();
+                AppState.Canvas.Axis = "Rslt3D"; AppState.Canvas.Refresh();
             }
         }
         /// <summary>
@@ -1687,7 +1687,7 @@ namespace Rectangles
                 // Input.
                 PdateMe();
                 if (AppState.Canvas.FncIntersect) AppState.Canvas.IntrsctPrsms();
-                if (AppState.Canvas.FncCmbn) AppState.Canvas.CmbnPrsms();
+                if (AppState.Canvas.CombineFunction) AppState.Canvas.CombinePrisms();
 
                 moveTickDuration--;
             }
@@ -1730,7 +1730,7 @@ namespace Rectangles
                 VsblSides.Add(AppConstants.BttmPolygonP.ToArray()); InvsblSides.Add(AppConstants.BckPolygonP.ToArray());
                 PdateMe();
                 if (AppState.Canvas.FncIntersect) AppState.Canvas.IntrsctPrsms();
-                if (AppState.Canvas.FncCmbn) AppState.Canvas.CmbnPrsms();
+                if (AppState.Canvas.CombineFunction) AppState.Canvas.CombinePrisms();
 
                 isMoving = false;
             }
@@ -1779,7 +1779,7 @@ namespace Rectangles
                 VsblSides.Add(AppConstants.BttmPolygonP.ToArray()); InvsblSides.Add(AppConstants.BckPolygonP.ToArray());
                 PdateMe();
                 if (AppState.Canvas.FncIntersect) AppState.Canvas.IntrsctPrsms();
-                if (AppState.Canvas.FncCmbn) AppState.Canvas.CmbnPrsms();
+                if (AppState.Canvas.CombineFunction) AppState.Canvas.CombinePrisms();
 
                 moveTickDuration--;
             }
@@ -1820,7 +1820,7 @@ namespace Rectangles
                 VsblSides.Add(AppConstants.BttmPolygonP.ToArray()); InvsblSides.Add(AppConstants.BckPolygonP.ToArray());
                 PdateMe();
                 if (AppState.Canvas.FncIntersect) AppState.Canvas.IntrsctPrsms();
-                if (AppState.Canvas.FncCmbn) AppState.Canvas.CmbnPrsms();
+                if (AppState.Canvas.CombineFunction) AppState.Canvas.CombinePrisms();
 
                 isMoving = false;
             }

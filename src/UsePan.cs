@@ -172,7 +172,7 @@ namespace Rectangles
                                  new Rectangle(Point.Empty, bitmap.Size));
 
                     string StrPth = System.Windows.Forms.Application.StartupPath;
-                    StrPth += "\\MoMscreen2printpanel.jpg";
+                    StrPth = Path.Combine(StrPth, "MoMscreen2printpanel.jpg");
                     try
                     {
                         bitmap.Save(StrPth, ImageFormat.Jpeg);
@@ -433,7 +433,7 @@ namespace Rectangles
                         }
                         try
                         {
-                            IsometricMetricsForm IsoForm = new IsometricMetricsForm();
+                            IsometricView IsoForm = new IsometricView();
                             IsoForm.Location = AppConstants.Source.Location;
                             AppConstants.LstForm = myParent;
                             IsoForm.BringToFront();
@@ -674,7 +674,7 @@ namespace Rectangles
                 string StrPth = System.Windows.Forms.Application.StartupPath;
                 // The "User save" folder must exist under the startup path; otherwise Save fails
                 // and the error is swallowed.
-                StrPth += "\\User save\\Print Screen.jpg";
+                StrPth = Path.Combine(StrPth, "User save", "Print Screen.jpg");
                 MessageBox.Show(StrPth);
                 try
                 {
