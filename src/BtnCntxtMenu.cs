@@ -40,7 +40,6 @@ namespace Rectangles
         {
             Button someB = new Button();
             someB.Text = text;
-            someB.Font = new Font("Cambria", 14, FontStyle.Bold);
             someB.Location = new Point(2, b == null ? 0 : b.Bottom);
             someB.Size = new Size(W, H);
             someB.Click += (sender, e) => { action(); Dispose(); };

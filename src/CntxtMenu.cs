@@ -1050,6 +1050,8 @@ namespace Rectangles
                     { someB.Location = new Point(b.Left, b.Top); }
                     else { someB.Location = new Point(b.Left, b.Bottom); }
                     someB.Size = b.Size;
+                    b = someB;
+                    this.Controls.Add(b);
                 }
                 catch (Exception e)
                 { }

@@ -92,14 +92,12 @@ namespace Rectangles {
         public void Drawr(Graphics G) {
             G.FillRectangle(BackBrush, ClientRectangle);
 
-            // The container keeps the flipped transform inside this block; EndContainer restores
+            // The container keeps the moved transform inside this block; EndContainer restores
             // the caller's transform for anything drawn afterwards.
             GraphicsContainer ctnr = G.BeginContainer();
-            // Scale and translate prepend, so a point is shifted first and then mirrored: y
-            // becomes Height - y. With Height 400, model y 10 lands at 390, which puts model y
-            // upward from the bottom edge.
-            G.ScaleTransform(1.0F, -1.0F);
-            G.TranslateTransform(0.0F, -Height);
+            // Point3d.To2d already turns y upward from the bottom of the canvas, so the points are
+            // only moved by the difference of the two heights to stand on this form's bottom edge.
+            G.TranslateTransform(0.0F, ClientSize.Height - AppState.Canvas.Height);
             // Back, middle and front lines are drawn in that order so nearer edges are painted
             // over farther ones. Invisible edges use the dashed pen.
             foreach (Cara ctrl in test.BackLines)

@@ -187,6 +187,13 @@ namespace Rectangles
                     case MouseButtons.Middle:
                         break;
                     case MouseButtons.Right:
+                        try { AppConstants.justTwo.Dispose(); } catch (Exception) { }
+                        try { AppConstants.justOne.Dispose(); } catch (Exception) { }
+                        AppConstants.justOne = new CntxtMenu(e.Location, this);
+                        AppConstants.justOne.BringToFront();
+                        // The box takes the menu's size, as the other framed controls do, and
+                        // keeps OriginSize for the menu's items to give back.
+                        Size org = OriginSize; Size = AppConstants.justOne.Size; OriginSize = org;
                     break;
                 }
             };

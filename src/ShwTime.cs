@@ -76,6 +76,10 @@ namespace Rectangles
                     case MouseButtons.Left: { MessageBox.Show("ShTimeleftClick ative right now"); break; }
                     case MouseButtons.Right:
                         {
+                            try { AppConstants.justTwo.Dispose(); } catch (Exception) { }
+                            try { AppConstants.justOne.Dispose(); } catch (Exception) { }
+                            AppConstants.justOne = new CntxtMenu(e.Location, this);
+                            AppConstants.justOne.BringToFront();
                         }   
                         break;
                 }

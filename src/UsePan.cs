@@ -436,6 +436,7 @@ namespace Rectangles
                             IsometricView IsoForm = new IsometricView();
                             IsoForm.Location = AppConstants.Source.Location;
                             AppConstants.LstForm = myParent;
+                            IsoForm.Show();
                             IsoForm.BringToFront();
                             // When the isometric form goes away, both the stored last form and the
                             // parent's owner are closed, which ends this screen.
