@@ -294,13 +294,13 @@ namespace Rectangles
                     someB.BackColor = parent.ForeColor;
                     someB.ForeColor = parent.BackColor;
                 };
-                // Creates a resizable 20 x 20 piece at the click point p on the form, and then
-                // closes the menu. PcBResizable is expected to attach itself to the form, because
-                // nothing here adds it.
+                // Creates a resizable 20 x 20 piece and hands it to the canvas, against whose
+                // height PcBResizable turns p upward, and then closes the menu.
                 someB.Click += (object sender, EventArgs f) =>
                 {
 
                     PcBResizable N = new PcBResizable(p, parent);
+                    parent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls.Add(N);
                     N.Size = new Size(20, 20);
                     N.Invalidate();
                     base.Dispose();
@@ -433,11 +433,11 @@ namespace Rectangles
                         i.Dispose();
                     }
                     AppConstants.PcBR.Clear();
-                    foreach (DrawResultPanel i in AppConstants.DrRsl)
+                    foreach (DrawResultPanel i in AppConstants.RslOnly)
                     {
                         i.Dispose();
                     }
-                    AppConstants.DrRsl.Clear();
+                    AppConstants.RslOnly.Clear();
                     base.Dispose();
 
                 };
@@ -693,11 +693,11 @@ namespace Rectangles
                         i.Dispose();
                     }
                     AppConstants.PcBR.Clear();
-                    foreach (DrawResultPanel i in AppConstants.DrRsl)
+                    foreach (DrawResultPanel i in AppConstants.RslOnly)
                     {
                         i.Dispose();
                     }
-                    AppConstants.DrRsl.Clear();
+                    AppConstants.RslOnly.Clear();
                     base.Dispose();
 
                 };
@@ -1045,6 +1045,7 @@ namespace Rectangles
                         { }
 
                         AppConstants.jstTry = new CntxtMenu(someB, this);
+                        AppConstants.jstTry.BringToFront();
                     };
                     if (b.Text == "Frst")
                     { someB.Location = new Point(b.Left, b.Top); }
@@ -1123,11 +1124,11 @@ namespace Rectangles
                             i.Dispose();
                         }
                         AppConstants.PcBR.Clear();
-                        foreach (DrawResultPanel i in AppConstants.DrRsl)
+                        foreach (DrawResultPanel i in AppConstants.RslOnly)
                         {
                             i.Dispose();
                         }
-                        AppConstants.DrRsl.Clear();
+                        AppConstants.RslOnly.Clear();
                         base.Dispose();
 
                     };
@@ -1268,12 +1269,14 @@ namespace Rectangles
                         someB.BackColor = parent.ForeColor;
                         someB.ForeColor = parent.BackColor;
                     };
-                    // In 2D mode the new piece is created on AppConstants.Source, not on the
-                    // canvas, at the canvas click point p.
+                    // In 2D mode the new piece is made for AppConstants.Source and handed to the
+                    // canvas at the canvas click point p.
                     someB.Click += (object sender, EventArgs f) =>
                     {
 
                         PcBResizable N = new PcBResizable(p, AppConstants.Source);
+                        parent.Controls.Add(N);
+                        N.Location = N.OriLoca = p;
                         N.Size = new System.Drawing.Size(20, 20);
                         N.Invalidate();
 
@@ -1398,11 +1401,11 @@ namespace Rectangles
                             i.Dispose();
                         }
                         AppConstants.PcBR.Clear();
-                        foreach (DrawResultPanel i in AppConstants.DrRsl)
+                        foreach (DrawResultPanel i in AppConstants.RslOnly)
                         {
                             i.Dispose();
                         }
-                        AppConstants.DrRsl.Clear();
+                        AppConstants.RslOnly.Clear();
                         base.Dispose();
 
                     };

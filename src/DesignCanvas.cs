@@ -1674,6 +1674,7 @@ namespace Rectangles
                         AppConstants.AllFrZoom.Add(Y1Label);
                         AppConstants.AllFrZoom.Add(Y2Label);
                         AppConstants.AllFrZoom.Add(pan);
+                        AppConstants.RslOnly.Add(pan);
 
                         foreach (PcBResizable item in AppConstants.PcBR)
                         {
@@ -1713,7 +1714,6 @@ namespace Rectangles
             AppConstants.MyRsltRecs.Clear();
             AppConstants.MyRecs.Clear();
             AppConstants.MyRecs.Clear();
-            AppConstants.RslOnly.Clear();
         }
 
         /// <summary>

@@ -142,22 +142,6 @@ namespace Rectangles
                         break;
                 }
             };
-            ClntDrwerer.MouseMove += (sender, e) =>
-            {
-                // AppConstants.MouseIsDown is shared state that is set only by a left press and
-                // cleared on MouseUp, so a move is applied only while that left drag is in
-                // progress.
-                if (AppConstants.MouseIsDown)
-                {
-                    switch (MouseButtons)
-                    {
-                        case MouseButtons.Left:
-                            AppConstants.MoveEventArgs ee = new AppConstants.MoveEventArgs(e.Location.X - AppConstants.MouseDownLoc.X, e.Location.Y - AppConstants.MouseDownLoc.Y);
-                            ClntDrwerer.ReceiveMove(ee);
-                            break;
-                    }
-                }
-            };
             ClntDrwerer.MouseUp += (sender, e) =>
           {
               AppConstants.MouseIsDown = false;

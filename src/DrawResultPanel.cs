@@ -67,6 +67,15 @@ namespace Rectangles
             ForeColor = Color.FromArgb(cl.ToArgb() ^ 0xffffff);
         }
 
+        /// <summary>
+        /// A result is shown over the rectangles it comes from, as its callers' BringToFront asks.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            BringToFront();
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

@@ -902,6 +902,7 @@ namespace Rectangles
                         AppConstants.AllFrZoom.Add(LblY1);
                         AppConstants.AllFrZoom.Add(LblY2);
                         AppConstants.AllFrZoom.Add(pana);
+                        AppConstants.RslOnly.Add(pana);
 
                         //  By change the instance data behind click changing the content
                         foreach (PcBResizable p in AppConstants.PcBR)
@@ -1112,6 +1113,7 @@ namespace Rectangles
                         AppConstants.AllFrZoom.Add(LblY1);
                         AppConstants.AllFrZoom.Add(LblY2);
                         AppConstants.AllFrZoom.Add(pana);
+                        AppConstants.RslOnly.Add(pana);
 
                         //  By change the instance data behind click changing the content
                         foreach (PcBResizable p in AppConstants.PcBR)

@@ -263,8 +263,8 @@ namespace Rectangles
                                 }
                                 AppConstants.DsgPcFinded.Clear();
                             }
-                            AppConstants.My2DRcsColl.Clear(); foreach (DrawResultPanel plv in AppConstants.DrRsl) { plv.Dispose(); }
-                            AppConstants.DrRsl.Clear();
+                            AppConstants.My2DRcsColl.Clear(); foreach (DrawResultPanel plv in AppConstants.RslOnly) { plv.Dispose(); }
+                            AppConstants.RslOnly.Clear();
                             foreach (Control nCt in MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls) { nCt.Dispose(); }
                             AppState.Canvas.RstImpLists();
                             AppState.Canvas.Controls.Clear();
@@ -801,8 +801,8 @@ namespace Rectangles
                             }
                             AppConstants.PcBR.Clear();
 
-                            foreach (DrawResultPanel plv in AppConstants.DrRsl) { plv.Dispose(); }
-                            AppConstants.DrRsl.Clear();
+                            foreach (DrawResultPanel plv in AppConstants.RslOnly) { plv.Dispose(); }
+                            AppConstants.RslOnly.Clear();
 
                             foreach (Control nCt in MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls) { nCt.Dispose(); }
 
