@@ -2677,7 +2677,8 @@ namespace Rectangles
                 // Stopped blocks are removed after the loop, and the intersections are recomputed
                 // on every tick so that they follow the moving blocks.
                 parent.Pohyby.RemoveAll(q => !q.isMoving);
-                if (parent.Pohyby.Count == 0) AppState.Ticker.Stop();
+                // The prisms' moves share the ticker, so it stops only when they are done too.
+                if (parent.Pohyby.Count == 0 && parent.Movement.Count == 0) AppState.Ticker.Stop();
                 parent.PrIntrsctBlocks();
                 this.Refresh();
             };

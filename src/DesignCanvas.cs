@@ -897,25 +897,12 @@ namespace Rectangles
                             RenderRequested = false;
                         }
 
-                        // The test prisms are not drawn here. Drawing happens inside the Tick
-                        // handler registered below, using the Graphics of this paint event.
+                        // The test prisms are drawn on every paint while the flag is set, with the
+                        // Graphics of that paint; the moves are stepped by their own Tick handlers.
                         if (ShowTestDrawing)
                         {
                             if (PrismDrawing)
                             {
-                                AppState.Ticker.Interval = 33;
-                                AppState.Ticker.Tick += (senderf, f) => {
-                                    foreach (Prism p in Movement)
-                                    {
-                                        p.Ticker_Tick();
-                                    }
-
-                                    Movement.RemoveAll(q => q.isMoving == false);
-
-                                    if (Movement.Count == 0) 
-                                        AppState.Ticker.Stop();
-
-
                                     GraphicsContainer LOWER = e.Graphics.BeginContainer();
 
 
@@ -960,7 +947,6 @@ namespace Rectangles
                                     }
 
                                     e.Graphics.EndContainer(LOWER);
-                                };
                             }
                         }
                         break;

@@ -42,11 +42,12 @@ namespace Rectangles
             Font = fnt;
             MouseDown += (sender, e) =>
                 {
+                    // Taken locked or not, so a right click on a locked panel still opens its menu.
+                    mdFrameLoc = Location;
                     if (FrLocked)
                     {}
                     else
                     {
-                        mdFrameLoc = Location;
                         mouseDownLoc = e.Location;
                         if (e.Button == MouseButtons.Left)
                             frameMoving = true;
@@ -118,6 +119,7 @@ namespace Rectangles
             InputBox.BorderStyle = BorderStyle.None;
             InputBox.MouseDown += (sender, e) =>
             {
+                mdFrameLoc = Location;
                 // A locked panel selects its text on click instead of dragging.
                 if (FrLocked)
                 {
@@ -126,7 +128,6 @@ namespace Rectangles
                 }
                 else
                 {
-                    mdFrameLoc = Location;
                     mouseDownLoc = e.Location;
                     if (e.Button == MouseButtons.Left)
                         frameMoving = true;

@@ -52,8 +52,9 @@ namespace Rectangles
 				// inside its own foreach throws.
 				Pohyby.RemoveAll(q => !q.isMoving);
 
-				// The timer stops once nothing is moving. ReceiveMove starts it again.
-				if(Pohyby.Count == 0) AppState.Ticker.Stop();
+				// The timer stops once nothing is moving, here or among the canvas's prisms, which
+				// share it. ReceiveMove starts it again.
+				if(Pohyby.Count == 0 && AppState.Canvas.Movement.Count == 0) AppState.Ticker.Stop();
 				
 				// Overlaps are recomputed every tick so the highlighted regions follow the moving
 				// boxes.
