@@ -11,7 +11,7 @@ namespace Rectangles
     public class BtnCntxtMenu : MenuesContext
     {
         // The last item added; the next one goes below it.
-        private Button b;
+        private Label b;
 
         public BtnCntxtMenu(Point p, Form1 parent)
         {
@@ -34,12 +34,15 @@ namespace Rectangles
         }
 
         /// <summary>
-        /// Stacks a W x H button under the previous one; a click runs the action and closes the menu.
+        /// Stacks a W x H item under the previous one; a click runs the action and closes the menu.
+        /// Items are labels, as in CntxtMenu, so the menu takes no focus from the form.
         /// </summary>
         private void AddItem(string text, Action action)
         {
-            Button someB = new Button();
+            Label someB = new Label();
             someB.Text = text;
+            someB.TextAlign = ContentAlignment.MiddleCenter;
+            someB.BorderStyle = BorderStyle.Fixed3D;
             someB.Location = new Point(2, b == null ? 0 : b.Bottom);
             someB.Size = new Size(W, H);
             someB.Click += (sender, e) => { action(); Dispose(); };

@@ -68,6 +68,8 @@ namespace Rectangles
                 mouseDownLoc = e.Location;
                 mdFrameLoc = Location;
                 if (e.Button == MouseButtons.Left) usePanMoving = true;
+                // A panel takes no focus by itself; the PrintScreen key below needs it.
+                Focus();
             };
             MouseMove += delegate (System.Object sender, MouseEventArgs e)
             {
