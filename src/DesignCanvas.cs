@@ -1687,7 +1687,9 @@ namespace Rectangles
         /// </summary>
         public void RstImpLists()
         {
-            foreach (PcBResizable block in AppConstants.DsgPcFinded)
+            // The intersection and the union leave their pieces on the rectangles of PcBR, so
+            // they are emptied there; the difference's DsgPcFinded holds the same rectangles.
+            foreach (PcBResizable block in AppConstants.PcBR)
             {
                 block.RcSplits.Clear();
             }

@@ -153,7 +153,6 @@ namespace Rectangles
                                 SpawnPoint = new Point(Value0Box.UsrVal, MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Height - Value1Box.UsrVal - Value4Box.UsrVal);
                                 PcBResizable Pcd = new PcBResizable(SpawnPoint, MyParent);
                                 Pcd.Size = CellSize;
-                                AppConstants.PcBR.Add(Pcd);
                                 AppConstants.Pc = Pcd;
                                 MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls.Add(AppConstants.Pc);
                                 AppConstants.Pc.Location = SpawnPoint;
@@ -389,6 +388,7 @@ namespace Rectangles
                         if (e.KeyData == Keys.Enter)
                         {
                             PrsmCreator();
+                            RefreshHolder();
                         }
                     };
                     Value1Box = new PnTxt(SpawnPoint, CellSize, BackgroundColor, LbFnt); SpawnPoint = new Point(Value1Box.Right, Value1Box.Top);

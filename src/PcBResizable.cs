@@ -277,13 +277,12 @@ namespace Rectangles
             //From this origin the region separates through rectangles 
             //that build up the holed area...
             Region region = new Region(this.Bounds);
-            // Xor-ing a copy with the cut-out and then intersecting removes the cut-out's overlap
-            // from the region. Area of the cut-out outside the region is not added.
+            // Excluding each cut-out removes its overlap from the region. Area of the cut-out
+            // outside the region is not added. (Xor-ing a copy and intersecting means the same,
+            // but Mono's libgdiplus drops a band of the result when the cut-out shares two edges.)
             foreach (Rectangle c in subtractions)
             {   
-                Region ourPlace = region.Clone();
-                ourPlace.Xor(c);
-                region.Intersect(ourPlace);
+                region.Exclude(c);
             }
             // Region scans come back as RectangleF values. Ceiling rounds each one up to whole
             // pixels, so neighbouring pieces can overlap by one pixel.

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -10,7 +11,7 @@ namespace Rectangles.Tests
 {
     /// <summary>
     /// Runs the program as Program.Main does, on its own UI thread, once for all tests, and lets a
-    /// test run code on that thread after the intro screen has gone.
+    /// test act on that thread after the intro screen has gone, as a user's clicks would.
     /// </summary>
     public static class Ui
     {
@@ -22,7 +23,7 @@ namespace Rectangles.Tests
             {
                 if (form == null)
                 {
-                    Thread t = new Thread(() => { Application.Run(form = new Form1()); });
+                    Thread t = new Thread(() => { Application.EnableVisualStyles(); Application.Run(form = new Form1()); });
                     t.SetApartmentState(ApartmentState.STA);
                     t.IsBackground = true;
                     t.Start();
@@ -54,7 +55,7 @@ namespace Rectangles.Tests
         }
 
         /// <summary>
-        /// Runs a on the UI thread and presses OK on every message box it opens.
+        /// Runs a on the UI thread and presses OK on every dialog it opens.
         /// </summary>
         public static void Answering(Action a)
         {
@@ -69,6 +70,78 @@ namespace Rectangles.Tests
                 };
                 tm.Start();
                 try { a(); } finally { tm.Dispose(); }
+            });
+        }
+
+        /// <summary>
+        /// Raises a control's event the way Windows Forms does, through its On... method.
+        /// </summary>
+        public static void Raise(Control c, string onEvent, EventArgs e)
+        {
+            typeof(Control).GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
+        public static void Press(Control c, MouseButtons b, int x = 2, int y = 2)
+        {
+            MouseEventArgs e = new MouseEventArgs(b, 1, x, y, 0);
+            Raise(c, "OnMouseDown", e);
+            Raise(c, "OnMouseUp", e);
+        }
+
+        public static void Click(Control c)
+        {
+            Raise(c, "OnClick", EventArgs.Empty);
+        }
+
+        public static T Find<T>(Control parent, string text) where T : Control
+        {
+            return parent.Controls.OfType<T>().First(c => c.Text == text);
+        }
+
+        /// <summary>
+        /// Lets the UI thread run its timers until done() holds, or 10 s pass.
+        /// </summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !Run(done); i++)
+                Thread.Sleep(100);
+        }
+
+        /// <summary>
+        /// Brings the header to the 3D (prisms) or the 2D (rectangles) view and clears it.
+        /// </summary>
+        public static void View(bool threeD)
+        {
+            Run(() =>
+            {
+                if (AppConstants.To3D != threeD)
+                    Press(Find<LblMove>(Header, threeD ? "2D" : "Iso"), MouseButtons.Left);
+                Press(Find<LblMove>(Header, "Smaž"), MouseButtons.Left);
+            });
+        }
+
+        /// <summary>
+        /// Types the values into the header's value boxes, in their order on the screen.
+        /// </summary>
+        public static void Type(params int[] values)
+        {
+            Run(() =>
+            {
+                PnTxt[] boxes = Header.Controls.OfType<PnTxt>().ToArray();
+                for (int i = 0; i < values.Length; i++)
+                    boxes[i].InputBox.Text = values[i].ToString();
+            });
+        }
+
+        /// <summary>
+        /// Clicks an operation toggle of the header until it is switched on.
+        /// </summary>
+        public static void SwitchOn(string toggle)
+        {
+            Run(() =>
+            {
+                LblMove l = Find<LblMove>(Header, toggle);
+                do Press(l, MouseButtons.Left); while (!l.FncActive);
             });
         }
     }
