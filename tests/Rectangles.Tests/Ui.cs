@@ -55,9 +55,9 @@ namespace Rectangles.Tests
         }
 
         /// <summary>
-        /// Runs a on the UI thread and presses OK on every dialog it opens.
+        /// Runs a on the UI thread and answers every dialog it opens, by default with OK.
         /// </summary>
-        public static void Answering(Action a)
+        public static void Answering(Action a, DialogResult answer = DialogResult.OK)
         {
             Run(() =>
             {
@@ -66,7 +66,7 @@ namespace Rectangles.Tests
                 tm.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                        if (f.Modal) f.DialogResult = DialogResult.OK;
+                        if (f.Modal) f.DialogResult = answer;
                 };
                 tm.Start();
                 try { a(); } finally { tm.Dispose(); }
@@ -95,7 +95,10 @@ namespace Rectangles.Tests
 
         public static T Find<T>(Control parent, string text) where T : Control
         {
-            return parent.Controls.OfType<T>().First(c => c.Text == text);
+            T found = parent.Controls.OfType<T>().FirstOrDefault(c => c.Text == text);
+            if (found == null)
+                throw new InvalidOperationException(text + " is not among: " + string.Join(", ", parent.Controls.Cast<Control>().Select(c => c.Text)));
+            return found;
         }
 
         /// <summary>
