@@ -7,10 +7,8 @@ namespace Rectangles
     /// A button of the header's selector list, linked to one prism or cuboid. ShadeOwer lies over
     /// it and takes the mouse; its colour shows the hover and the selection.
     /// </summary>
-    public class BtnMy : Label
+    public class BtnMy : LblMove
     {
-        private Size orgSize;
-
         public Panel ShadeOwer = new Panel();
         public Prism Lnk;
         public Kvadr LnkKvdr;
@@ -22,14 +20,8 @@ namespace Rectangles
         }
 
         public BtnMy(Point location, Size size, string text, Color back, Color fore, Font font)
+            : base(location, size, text, back, fore, font)
         {
-            Location = location;
-            Size = orgSize = size;
-            Text = text;
-            BackColor = back;
-            ForeColor = fore;
-            Font = font;
-            TextAlign = ContentAlignment.MiddleCenter;
             ShadeOwer.Location = new Point(0, 0);
             ShadeOwer.Size = size;
             ShadeOwer.BackColor = Color.Transparent;
@@ -46,14 +38,6 @@ namespace Rectangles
         {
             LnkKvdr = lnk;
             Lnkadded = true;
-        }
-
-        /// <summary>
-        /// Back to the size the button was made with.
-        /// </summary>
-        public void Rst()
-        {
-            Size = orgSize;
         }
     }
 }

@@ -838,7 +838,7 @@ namespace Rectangles
                         someB.ForeColor = parent.BackColor;
                     };
                     // Lets the header create a prism and refresh its list, then shows the
-                    // isometric result. The order matters: the prism must exist before HldrRfrsh
+                    // isometric result. The order matters: the prism must exist before RefreshHolder
                     // and the repaint.
                     someB.Click += (object sender, EventArgs f) =>
                     {

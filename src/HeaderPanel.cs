@@ -398,8 +398,8 @@ namespace Rectangles
                         if (e.KeyData == Keys.Enter)
                         {
 
-                            // Which creator runs depends on the canvas mode. PrsmDrw builds a
-                            // Prism and KvdrDrw builds a Kvadr; if both flags are set, both run.
+                            // Which creator runs depends on the canvas mode. PrismDrawing builds a
+                            // Prism and BoxDrawing builds a Kvadr; if both flags are set, both run.
                             if (AppState.Canvas.PrismDrawing)
                             {
                                 PrsmCreator();
@@ -745,7 +745,7 @@ namespace Rectangles
                             }
                             AppState.Canvas.Refresh();
                         }
-                        // The side mouse button runs the block computation and sets ShwTm, without
+                        // The side mouse button runs the block computation and sets ShowTestDrawing, without
                         // changing any operation switch.
                         if (e.Button == MouseButtons.XButton1)
                         {
