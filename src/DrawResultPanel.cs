@@ -12,7 +12,6 @@ namespace Rectangles
     public class DrawResultPanel : Panel
     {
         private Point mouseDownLoc;
-        private Point mdFrameLoc;
         private bool frameMoving = false;
 
         public Point OriLoca;
@@ -26,7 +25,6 @@ namespace Rectangles
             Size = OriginSize = size;
             MouseDown += (sender, e) =>
             {
-                mdFrameLoc = Location;
                 mouseDownLoc = e.Location;
                 // A locked panel does not move.
                 if (e.Button == MouseButtons.Left && !FrLocked) { frameMoving = true; }
@@ -46,8 +44,8 @@ namespace Rectangles
             MouseUp += (sender, e) =>
             {
                 frameMoving = false;
-                // A right button release opens the menu only if the panel did not move.
-                if (e.Button == MouseButtons.Right && Location == mdFrameLoc)
+                // Only a left drag moves the panel, so a right release always opens the menu.
+                if (e.Button == MouseButtons.Right)
                 {
                     try { AppConstants.justTwo.Dispose(); }
                     catch (Exception) { }
