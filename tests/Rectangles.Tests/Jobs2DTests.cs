@@ -59,6 +59,7 @@ namespace Rectangles.Tests
                 AppConstants.justOne = new CntxtMenu(new Point(300, 5600), Ui.Canvas);
                 Ui.Click(Ui.Find<Label>(AppConstants.justOne, "New Rectangle"));
             });
+            Ui.Settle();
             Assert.Equal(new Rectangle(300, 5600, 20, 20), Ui.Run(() => AppConstants.PcBR.Single().Bounds));
             Assert.Same(Ui.Canvas, Ui.Run(() => AppConstants.PcBR.Single().Parent));
         }
@@ -182,6 +183,7 @@ namespace Rectangles.Tests
             Assert.Equal(Ui.Run(() => AppConstants.justOne.Size), Ui.Run(() => add.Size));
             Ui.Run(() => Ui.Click(Ui.Find<Label>(AppConstants.justOne, "Unlock")));
             Assert.False(add.FrLocked);
+            Ui.Settle();
             Assert.Equal(before, Ui.Run(() => add.Size));
         }
     }

@@ -111,6 +111,15 @@ namespace Rectangles.Tests
         }
 
         /// <summary>
+        /// Lets the UI thread take the bounds that Mono's X11 backend echoes back after a resize;
+        /// they pass through an earlier size before the last one.
+        /// </summary>
+        public static void Settle()
+        {
+            Thread.Sleep(300);
+        }
+
+        /// <summary>
         /// Brings the header to the 3D (prisms) or the 2D (rectangles) view and clears it.
         /// </summary>
         public static void View(bool threeD)
@@ -119,6 +128,11 @@ namespace Rectangles.Tests
             {
                 if (AppConstants.To3D != threeD)
                     Press(Find<LblMove>(Header, threeD ? "2D" : "Iso"), MouseButtons.Left);
+                // Operations that an earlier test left on are switched off first, as a user would.
+                if (threeD)
+                    foreach (string op in new[] { "Průnik", "Součet", "Rozdíl" })
+                        if (Find<LblMove>(Header, op).FncActive)
+                            Press(Find<LblMove>(Header, op), MouseButtons.Left);
                 Press(Find<LblMove>(Header, "Smaž"), MouseButtons.Left);
             });
         }
