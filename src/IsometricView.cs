@@ -88,6 +88,7 @@ namespace Rectangles {
 
         protected override void OnPaint(PaintEventArgs e) {
             Drawr(e.Graphics);
+            Draw(e.Graphics);
         }
         public void Drawr(Graphics G) {
             G.FillRectangle(BackBrush, ClientRectangle);
@@ -159,6 +160,10 @@ namespace Rectangles {
             Point LocatorPoint;
             Pen py;
             Rectangle rect;
+            // The frames stand at the design canvas's coordinates, so they are moved as Drawr moves
+            // its box: the canvas's bottom on this form's bottom edge.
+            GraphicsContainer ctnr = G.BeginContainer();
+            G.TranslateTransform(0.0F, ClientSize.Height - AppState.Canvas.Height);
             foreach (Control ctrl in AppConstants.ReDrw) {
                 H = ctrl.Height;
                 ShftX = 20;  //  UsrValue
@@ -183,6 +188,7 @@ namespace Rectangles {
 
                 py.Dispose();
             }
+            G.EndContainer(ctnr);
                                     //////////////////////SYMBOLIZATION//////////////////////////////////////////
 
       int Ldg = 55, Shrt = 55,

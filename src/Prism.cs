@@ -155,6 +155,7 @@ namespace Rectangles
                 // the same result, because the half unit is dropped. This is a different scale
                 // from the 0.75·FlatZ offset used for the front face.
                 int ix3 = Input[0] + Input[2] / AppConstants.FltZ + Input[5] / AppConstants.FltZ, iy3 = Input[1] + Input[2] / AppConstants.FltZ + Input[5] / AppConstants.FltZ;
+                AppConstants.Usr3DRect2 = new Rectangle(ix3, iy3, Input[3], Input[4]);
                 PointX4 = new Point(ix3, iy3 + Input[4]); AppConstants.LftPolygonP.Add(PointX4); AppConstants.BttmPolygonP.Add(PointX4); AppConstants.BckPolygonP.Add(PointX4);
                 PointX3 = new Point(ix3, iy3); AppConstants.LftPolygonP.Add(PointX3); AppConstants.BckPolygonP.Add(PointX3);
                 PointY4 = new Point(ix3 + Input[3], iy3 + Input[4]); AppConstants.RghtPolygonP.Add(PointY4); AppConstants.BttmPolygonP.Add(PointY4);

@@ -133,6 +133,19 @@ namespace Rectangles.Tests
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(pan, "Kreslit"), MouseButtons.Left));
             IsometricView iso = Ui.Run(() => Application.OpenForms.OfType<IsometricView>().Last());
             Assert.True(Ui.Run(() => iso.Visible));
+            Bitmap bmp = Ui.Run(() =>
+            {
+                Bitmap b = new Bitmap(iso.ClientSize.Width, iso.ClientSize.Height);
+                using (Graphics g = Graphics.FromImage(b)) Ui.Raise(iso, "OnPaint", new PaintEventArgs(g, iso.ClientRectangle));
+                return b;
+            });
+            // The last frame's left edge, with the canvas's bottom on the view's bottom.
+            Control last = AppConstants.ReDrw.Last();
+            Assert.Equal(last.BackColor.ToArgb(), bmp.GetPixel(last.Left, last.Top + last.Height / 2 + bmp.Height - Ui.Run(() => Ui.Canvas.Height)).ToArgb());
+            // The last prism's back face, as large as its front face, filled with the last rectangle's colour.
+            Rectangle back = AppConstants.Usr3DRect2;
+            Assert.Equal(AppConstants.Usr3DRect1.Size, back.Size);
+            Assert.Equal(AppConstants.PcBR.Last().BackColor.ToArgb(), bmp.GetPixel(back.X + back.Width / 2, back.Y + back.Height / 2).ToArgb());
             Ui.Run(() => { iso.Hide(); w.Close(); });
         }
 
