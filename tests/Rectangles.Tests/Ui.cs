@@ -27,6 +27,8 @@ namespace Rectangles.Tests
                     t.SetApartmentState(ApartmentState.STA);
                     t.IsBackground = true;
                     t.Start();
+                    // The UI thread ends before the runner's exit, so no paint is cut off halfway.
+                    AppDomain.CurrentDomain.ProcessExit += (s, e) => { form.BeginInvoke(new Action(Application.ExitThread)); t.Join(5000); };
                     for (int i = 0; i < 300 && (form == null || !form.IsHandleCreated || Header == null); i++)
                         Thread.Sleep(100);
                 }
