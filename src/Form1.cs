@@ -284,6 +284,7 @@ namespace Rectangles
                 {
                     MessageBox.Show(exep.ToString());
                 }
+                this.Controls.Add(scIntr);
                 scIntr.BringToFront();
                 
                 // ---- ---- ---- || THE INTRO SCREEN AND HIS DESING || ---- ---- ---- //
@@ -356,7 +357,7 @@ namespace Rectangles
                     // Next is exclusive.
                     if (AppConstants.PrsmsIntroscreen.Count > 1)
                     {
-                        Random rndm = new Random();
+                        Random rndm = rdn;
                         int[] np = { rndm.Next(50, 255), rndm.Next(50, 255), rndm.Next(50, 255),
                                      rndm.Next(50, 255), rndm.Next(50, 255), rndm.Next(50, 255)};
                         Inpt = np;
@@ -385,7 +386,7 @@ namespace Rectangles
                     // always runs, and the random colour replaces the one set on line 354.
                     if (AppConstants.PrsmsIntroscreen.Count > 0)
                     {
-                        Random rndm = new Random();
+                        Random rndm = rdn;
                         p1.PrismColor = Color.FromArgb(rndm.Next(50, 255), rndm.Next(0, 255), rndm.Next(25, 255));
                     }
                     else
@@ -409,9 +410,9 @@ namespace Rectangles
         /// </summary>
         private void DrCDesign()
         {
-            // The location is built from Top and Right as its X and Y. The width is whatever
+            // The side form stands at this form's right edge and top. The width is whatever
             // screen width is left to the right of this form.
-            DrCntForm.Location = new Point(Top, Right);
+            DrCntForm.Location = new Point(Right, Top);
             DrCntForm.Size = new Size(Screen.PrimaryScreen.WorkingArea.Width - Right, Height);
             DrCntForm.BackColor = Color.Yellow;
             this.ClientSizeChanged += (sender, e) =>
@@ -424,7 +425,7 @@ namespace Rectangles
         }
         private void rlctDrC()
         {
-            DrCntForm.Location = new Point(Top, Right);
+            DrCntForm.Location = new Point(Right, Top);
             DrCntForm.Size = new Size(Screen.PrimaryScreen.WorkingArea.Width - Right, Height);
         }
 

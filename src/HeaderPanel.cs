@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 
 namespace Rectangles
 {
@@ -48,6 +49,10 @@ namespace Rectangles
         public Color ClrInver;
         public Color DsgnFrColor;
         #endregion
+        // The handlers put on the shared summary boxes and the ticker; a rebuild or a new move
+        // takes the earlier one off before it adds its own.
+        private EventHandler MoveTick, IsoHover, IsoLeave, Leave2D;
+        private MouseEventHandler IsoUp;
         public HeaderPanel(Form1 parent)
         {
             MyParent = parent;
@@ -264,12 +269,12 @@ namespace Rectangles
                             }
                             AppConstants.My2DRcsColl.Clear(); foreach (DrawResultPanel plv in AppConstants.RslOnly) { plv.Dispose(); }
                             AppConstants.RslOnly.Clear();
-                            foreach (Control nCt in MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls) { nCt.Dispose(); }
+                            foreach (Control nCt in MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls.OfType<Control>().ToArray()) { nCt.Dispose(); }
                             AppState.Canvas.RstImpLists();
                             AppState.Canvas.Controls.Clear();
                             MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Invalidate();
                             AppConstants.Vlues2D.BackColor = BackgroundColor;
-                            MyClrInvrt(AppConstants.VluesIso.BackColor);
+                            MyClrInvrt(AppConstants.Vlues2D.BackColor);
                             AppConstants.Vlues2D.ForeColor = ClrInver;
                             AppConstants.Vlues2D.Text = "";
                         }
@@ -304,7 +309,7 @@ namespace Rectangles
                             MyParent.DsgVrt.Invalidate();
                             // Controls.Clear followed by HdrDsgn rebuilds the whole header from
                             // scratch. The shared AppConstants text controls are added again and
-                            // get one more set of event handlers on every rebuild.
+                            // their handlers take the place of the earlier ones.
                             this.Controls.Clear(); HdrDsgn();
                         }
                     };
@@ -334,7 +339,8 @@ namespace Rectangles
 
                     };
 
-                    AppConstants.Vlues2D.MouseLeave += delegate (Object sendere, EventArgs z)
+                    AppConstants.Vlues2D.MouseLeave -= Leave2D;
+                    AppConstants.Vlues2D.MouseLeave += Leave2D = delegate (Object sendere, EventArgs z)
                     {
                         // Colours are only swapped while the box shows a selection. An empty box
                         // keeps the header background.
@@ -387,8 +393,21 @@ namespace Rectangles
                     {
                         if (e.KeyData == Keys.Enter)
                         {
-                            PrsmCreator();
-                            RefreshHolder();
+                            if (AppState.Canvas.PrismDrawing)
+                            {
+                                PrsmCreator();
+                                RefreshHolder();
+                            }
+                            if (AppState.Canvas.BoxDrawing)
+                            {
+                                MyKvadrCreator();
+                                AppState.Canvas.MainBlockSwitch = true;
+                                AppState.Canvas.SubBlockSwitch = false;
+                                AppState.Canvas.IntersectSwitch = false;
+                                AppState.Canvas.ConjuctionSwitch = false;
+                                AppState.Canvas.IntersectBlocks();
+                                RefreshHolder();
+                            }
                         }
                     };
                     Value1Box = new PnTxt(SpawnPoint, CellSize, BackgroundColor, LbFnt); SpawnPoint = new Point(Value1Box.Right, Value1Box.Top);
@@ -673,10 +692,10 @@ namespace Rectangles
                                     AppState.Canvas.IntersectSwitch = false;
                                     AppState.Canvas.ConjuctionSwitch = false;
                                     AppState.Canvas.IntersectBlocks();
-                                    // The prism list must be emptied before it is refilled from
-                                    // SubKvadry; otherwise originals and pieces would both be
+                                    // The prism lists must be emptied before they are refilled
+                                    // from SubKvadry; otherwise originals and pieces would both be
                                     // listed.
-                                    AppConstants.MPrisms.Clear();
+                                    AppConstants.MPrisms.Clear(); AppConstants.PrismsToDraw.Clear();
 
                                     foreach (Kvadr Kvd in AppState.Canvas.Kvadry)
                                     {
@@ -782,7 +801,7 @@ namespace Rectangles
                             AppConstants.DifrPrsms3DToSustraction.Clear();
                             AppConstants.SbsToDraw.Clear();
                             AppConstants.DffNtrsc3D.Clear();
-                            AppConstants.MPrisms.Clear();
+                            AppConstants.MPrisms.Clear(); AppConstants.PrismsToDraw.Clear();
                             AppConstants.Intrsc3D.Clear();
                             AppConstants.Intrsc3DOfIntrsct.Clear();
                             AppConstants.CmbnPrsms3D.Clear();
@@ -804,7 +823,7 @@ namespace Rectangles
                             foreach (DrawResultPanel plv in AppConstants.RslOnly) { plv.Dispose(); }
                             AppConstants.RslOnly.Clear();
 
-                            foreach (Control nCt in MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls) { nCt.Dispose(); }
+                            foreach (Control nCt in MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Controls.OfType<Control>().ToArray()) { nCt.Dispose(); }
 
                             AppState.Canvas.Refresh();
                             MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Invalidate();
@@ -1061,7 +1080,8 @@ namespace Rectangles
                     AppConstants.VluesIso.BorderStyle = BorderStyle.None;
                     AppConstants.VluesIso.BringToFront();
                     // A right click opens a colour dialog for the summary text.
-                    AppConstants.VluesIso.MouseUp += delegate (Object sender, MouseEventArgs e)
+                    AppConstants.VluesIso.MouseUp -= IsoUp;
+                    AppConstants.VluesIso.MouseUp += IsoUp = delegate (Object sender, MouseEventArgs e)
                     {
                         if (e.Button == MouseButtons.Right)
                         {
@@ -1069,7 +1089,8 @@ namespace Rectangles
                         }
 
                     };
-                    AppConstants.VluesIso.MouseHover += delegate (Object sendere, EventArgs z)
+                    AppConstants.VluesIso.MouseHover -= IsoHover;
+                    AppConstants.VluesIso.MouseHover += IsoHover = delegate (Object sendere, EventArgs z)
                     {
                         if (AppConstants.VluesIso.Text != "")
                         {
@@ -1079,7 +1100,8 @@ namespace Rectangles
                             AppConstants.VluesIso.ForeColor = this.ForeColor;
                         }
                     };
-                    AppConstants.VluesIso.MouseLeave += delegate (Object sendere, EventArgs z)
+                    AppConstants.VluesIso.MouseLeave -= IsoLeave;
+                    AppConstants.VluesIso.MouseLeave += IsoLeave = delegate (Object sendere, EventArgs z)
                     {
                         if (AppConstants.VluesIso.Text != "")
                         {
@@ -1171,10 +1193,11 @@ namespace Rectangles
                         SelectedPrism.ReceiveMove(inp, 43);
                         // At 33 ms per tick, the animation runs at about 30 steps per second.
                         AppState.Ticker.Interval = 33;
-                        // A new Tick handler is added on every move. Each one advances the prisms
-                        // that are still moving and drops the finished ones, and the ticker stops
-                        // once the Movement list is empty.
-                        AppState.Ticker.Tick += delegate (Object senderf, EventArgs f)
+                        // Each move puts its Tick handler in place of the one before. It advances
+                        // the prisms that are still moving and drops the finished ones, and the
+                        // ticker stops once the Movement list is empty.
+                        AppState.Ticker.Tick -= MoveTick;
+                        AppState.Ticker.Tick += MoveTick = delegate (Object senderf, EventArgs f)
                         {
                             foreach (Prism k22 in AppState.Canvas.Movement)
                             {

@@ -102,8 +102,10 @@ namespace Rectangles.Tests
         {
             TwoRectangles();
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Součet"), MouseButtons.Left));
+            Control[] shown = Ui.Run(() => Ui.Canvas.Controls.Cast<Control>().ToArray());
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Smaž"), MouseButtons.Left));
             Assert.Empty(Ui.Run(() => Ui.Canvas.Controls.Cast<Control>().ToArray()));
+            Assert.All(shown, c => Assert.True(c.IsDisposed));
             Assert.Empty(Ui.Run(() => AppConstants.PcBR.ToArray()));
 
             TwoRectangles();

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -11,6 +12,9 @@ namespace Rectangles.Tests
     /// </summary>
     public class Jobs3DTests
     {
+        // The program's one timer, which every move steps on.
+        static Timer Ticker = (Timer)typeof(Form1).Assembly.GetType("Rectangles.AppState").GetField("Ticker").GetValue(null);
+
         static void TwoPrisms()
         {
             Ui.View(true);
@@ -74,6 +78,7 @@ namespace Rectangles.Tests
             // Switched off, an operation drops its result.
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Průnik"), MouseButtons.Left));
             Assert.Empty(Ui.Run(() => AppConstants.Intrsc3D.ToArray()));
+            Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Součet"), MouseButtons.Left));
 
             Ui.SwitchOn("Rozdíl");
             int[][] pieces = Ui.Run(() => AppConstants.MPrisms.Select(p => p.Input).ToArray());
@@ -83,6 +88,8 @@ namespace Rectangles.Tests
                 Assert.False(p[0] < 300 && p[0] + p[3] > 200 && p[1] < 200 && p[1] + p[4] > 100 && p[2] < 100 && p[2] + p[5] > 30,
                     string.Join(",", p));
             Assert.Equal(pieces.Length, Ui.Run(() => Ui.Header.HolderPanel.Controls.Count));
+            // Only the pieces are drawn, not the prisms they were cut from.
+            Assert.True(Ui.Run(() => AppConstants.PrismsToDraw.All(AppConstants.MPrisms.Contains)));
         }
 
         [Fact]
@@ -117,6 +124,17 @@ namespace Rectangles.Tests
             Assert.Equal(new[] { 250, 50, 0, 200, 150, 100 }, Ui.Run(() => AppConstants.MPrisms[0].Input));
             // The active overlap follows the prism: x 250..400.
             Assert.Equal(new[] { 250, 100, 30, 150, 100, 70 }, Ui.Run(() => AppConstants.Intrsc3D.Single().Input));
+            // A second move still takes one step a tick: 43 over 43 ticks is 1.
+            Ui.Run(() =>
+            {
+                Ui.Header.UpDownMoveX.Value = 43;
+                Ui.Press(Ui.Find<LblMove>(Ui.Header, "Move"), MouseButtons.Left);
+                Ticker.Stop();
+                typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ticker, new object[] { System.EventArgs.Empty });
+            });
+            Assert.Equal(251, Ui.Run(() => AppConstants.MPrisms[0].Position3D.X));
+            Ui.Run(() => Ticker.Start());
+            Ui.WaitFor(() => Ui.Canvas.Movement.Count == 0);
             Ui.Run(() => Ui.Header.UpDownMoveX.Value = 0);
         }
 
@@ -135,6 +153,7 @@ namespace Rectangles.Tests
             Ui.SwitchOn("Součet");
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Smaž"), MouseButtons.Left));
             Assert.Empty(Ui.Run(() => AppConstants.MPrisms.ToArray()));
+            Assert.Empty(Ui.Run(() => AppConstants.PrismsToDraw.ToArray()));
             Assert.Empty(Ui.Run(() => AppConstants.CmbnPrsms3D.ToArray()));
             Assert.Equal(0, Ui.Run(() => Ui.Header.HolderPanel.Controls.Count));
             Assert.Equal("", Ui.Run(() => AppConstants.VluesIso.Text));
@@ -157,9 +176,11 @@ namespace Rectangles.Tests
         [Fact]
         public void ARightClickOnTheSummaryBoxChangesItsTextColour()
         {
+            // After the header is built again, the click still opens one dialog.
+            Ui.View(false);
             TwoPrisms();
             Ui.Run(() => AppConstants.VluesIso.ForeColor = Color.Red);
-            Ui.Answering(() => Ui.Press(AppConstants.VluesIso, MouseButtons.Right));
+            Assert.Equal(1, Ui.Answering(() => Ui.Press(AppConstants.VluesIso, MouseButtons.Right)));
             Assert.Equal(Color.Black.ToArgb(), Ui.Run(() => AppConstants.VluesIso.ForeColor.ToArgb()));
         }
     }

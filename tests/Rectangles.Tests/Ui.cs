@@ -57,10 +57,12 @@ namespace Rectangles.Tests
         }
 
         /// <summary>
-        /// Runs a on the UI thread and answers every dialog it opens, by default with OK.
+        /// Runs a on the UI thread and answers every dialog it opens, by default with OK; gives
+        /// the number of dialogs answered.
         /// </summary>
-        public static void Answering(Action a, DialogResult answer = DialogResult.OK)
+        public static int Answering(Action a, DialogResult answer = DialogResult.OK)
         {
+            var answered = new System.Collections.Generic.HashSet<Form>();
             Run(() =>
             {
                 System.Windows.Forms.Timer tm = new System.Windows.Forms.Timer();
@@ -68,11 +70,12 @@ namespace Rectangles.Tests
                 tm.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                        if (f.Modal) f.DialogResult = answer;
+                        if (f.Modal) { f.DialogResult = answer; answered.Add(f); }
                 };
                 tm.Start();
                 try { a(); } finally { tm.Dispose(); }
             });
+            return answered.Count;
         }
 
         /// <summary>
