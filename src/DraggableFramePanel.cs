@@ -72,9 +72,9 @@ namespace Rectangles
                     case MouseButtons.Middle: { break; }
                     case MouseButtons.Right:
                         {
-                            // A right button release opens the menu only if the panel did not move
-                            // since the press.
-                            if (this.Location == mdFrameLoc)
+                            // A right button release opens the menu only if the panel is not locked
+                            // and did not move since the press.
+                            if (!FrLocked && this.Location == mdFrameLoc)
                             {
                                 Point p = new Point(0, 0);
                                 // Previous menus may be missing or already disposed; failures are

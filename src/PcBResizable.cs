@@ -48,9 +48,8 @@ namespace Rectangles
             // AppConstants.AllFrZoom, and puts the value label inside it.
             DoubleBuffered = true;
             // The stored top is flipped from a bottom-up click: with a drawing area 400 high, a
-            // 10-high box clicked at Y 30 gets Top 360. Height is still the control default here,
-            // before the size is set below.
-            Location = OriLoca = new Point(p.X, parent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Height - p.Y - Height);            //New point, new click, new displayed item, new original location
+            // 10-high box clicked at Y 30 gets Top 360. The 10 is the height set below.
+            Location = OriLoca = new Point(p.X, parent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Height - p.Y - 10);            //New point, new click, new displayed item, new original location
             Size = OriginSize = new Size(10, 10);
             SizeMode = PictureBoxSizeMode.StretchImage;
             BorderStyle = BorderStyle.None;
@@ -141,15 +140,15 @@ namespace Rectangles
                 {
                     if (AppConstants.My2DRcsColl.Count > 0)
                     {
-                        // For every stored entry at another location, one entry with this box's
-                        // location and that entry's size is added. With three such entries, three
-                        // are added in one release.
+                        // Once a stored entry lies at another location, one entry with this box's
+                        // location and size is added for the drop.
                         foreach (var item in AppConstants.My2DRcsColl.ToArray())
                         {
                             if(item.Location != this.Location)
                             {
-                                Rectangle r = new Rectangle(this.Location.X, this.Location.Y, item.Width, item.Height);
+                                Rectangle r = new Rectangle(this.Location.X, this.Location.Y, this.Width, this.Height);
                                 AppConstants.My2DRcsColl.Add(r);
+                                break;
                             }
                         }
                     }
@@ -157,11 +156,10 @@ namespace Rectangles
                 // The drag flag is cleared before the button check, so any button release ends a
                 // drag.
                 frameMoving = false;
-                // The position is scaled back to 100 percent zoom. At 200 percent, a Left of 300
-                // stores 150. The size on the next line multiplies by the zoom instead of
-                // dividing.
+                // The position and size are scaled back to 100 percent zoom. At 200 percent, a
+                // Left of 300 stores 150.
                 OriLoca = new Point((Left*100)/AppConstants.Source.ZoomPerc,(Top*100)/AppConstants.Source.ZoomPerc);           //So i can resize the display buddy but have the same shape and location... Just the last one way OriLoca must be always the original.
-                OriginSize = new Size((Width*AppConstants.Source.ZoomPerc)/100, (Height*AppConstants.Source.ZoomPerc)/100);
+                OriginSize = new Size((Width*100)/AppConstants.Source.ZoomPerc, (Height*100)/AppConstants.Source.ZoomPerc);
 
                 X1 = new Point(Left, Top);
                 Y1 = new Point(Right, Top);
@@ -174,9 +172,8 @@ namespace Rectangles
                 switch (e.Button)
                 {
                     case MouseButtons.Left:
-                        // A left release overwrites the zoom-scaled size with the raw on-screen
-                        // size.
-                        OriginSize = this.Size;
+                        // A left release keeps the size at 100 percent zoom, as above.
+                        OriginSize = new Size((Width*100)/AppConstants.Source.ZoomPerc, (Height*100)/AppConstants.Source.ZoomPerc);
                         X1 = new Point(Left, Top);
                         Y1 = new Point(Right, Top);
                         X2 = new Point(Left, Bottom);
@@ -200,9 +197,9 @@ namespace Rectangles
 
             this.SizeChanged += (sender, e) =>
             {
-                // Every resize, including a zoom resize, resets OriginSize to the current
-                // on-screen size.
-                OriginSize = this.Size;
+                // Every resize, including a zoom resize, sets OriginSize to the current size at
+                // 100 percent zoom, so zooms do not compound.
+                OriginSize = new Size((Width*100)/AppConstants.Source.ZoomPerc, (Height*100)/AppConstants.Source.ZoomPerc);
                 X1 = new Point(Left, Top);
                 Y1 = new Point(Right, Top);
                 X2 = new Point(Left, Bottom);

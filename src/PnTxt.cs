@@ -175,9 +175,8 @@ namespace Rectangles
                 {
                     MyTooltip ctt = new MyTooltip();
                     ctt.SetToolTip(this, "Please enter only numbers.");
-                    // Only the last character is removed. A pasted non-digit elsewhere in the text
-                    // stays, and the parse below then sets UsrVal to 0.
-                    InputBox.Text=InputBox.Text.Remove(InputBox.Text.Length - 1);
+                    // Every non-digit is removed, wherever it stands, and the digits stay.
+                    InputBox.Text=System.Text.RegularExpressions.Regex.Replace(InputBox.Text, "[^0-9]", "");
                 }
                 int itm = 0;
                 // Empty text, or digits too large for an int, also give 0.

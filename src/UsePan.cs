@@ -31,6 +31,8 @@ namespace Rectangles
         public System.Windows.Forms.PictureBox ResultPictureBox = new System.Windows.Forms.PictureBox();
         public List<string> CsFiles = new List<string>();
         UsePanContextMenu justAll;
+        // The frames that already show their hint on hover.
+        HashSet<HookZoom> hoverHooked = new HashSet<HookZoom>();
         #endregion
         public UsePan(ShwTime parent)
         {
@@ -186,6 +188,7 @@ namespace Rectangles
                     System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
                     // PaperSize is in hundredths of an inch: 827 x 1170 is 8.27 x 11.7 inches.
                     pd.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize("A4", 827, 1170); //portrait Af4 size
+                    pd.PrintPage += (object s, System.Drawing.Printing.PrintPageEventArgs pe) => { pe.Graphics.DrawImage(bitmap, 0, 0); };
                     PrintDialog printD = new PrintDialog();
                     printD.Document = pd;
                     if (printD.ShowDialog() == DialogResult.OK) pd.Print();
@@ -203,9 +206,8 @@ namespace Rectangles
                 // ZoomPerc 100 gives 112. The multiplication runs before the integer division, so
                 // small steps are not truncated to zero.
                 int Zoom = e.Delta * SystemInformation.MouseWheelScrollLines / 30 + AppConstants.Source.ZoomPerc;
-                // ZoomPerc itself moves by only a quarter of that step (120 * 3 / 120 = 3 per
-                // notch). It is not clamped here, so it can drift outside minZoom..maxZoom.
-                AppConstants.Source.ZoomPerc += e.Delta * SystemInformation.MouseWheelScrollLines / 120;
+                // ZoomPerc takes that zoom, clamped to minZoom..maxZoom as below.
+                AppConstants.Source.ZoomPerc = Math.Min(Math.Max(Zoom, minZoom), maxZoom);
                 // Clamp to 20..600 percent so frames never collapse to nothing or grow without
                 // bound.
                 if (Zoom < minZoom) { Zoom = minZoom; }
@@ -223,14 +225,13 @@ namespace Rectangles
                         f.OriginSize.Height * Zoom / Div);
 
                 }
-                // With Ctrl held, the frames are laid out again from ZoomPerc instead of Zoom.
-                // That overrides the placement from the loop above, and ZoomPerc has now advanced
-                // twice for this notch.
+                // With Ctrl held, ZoomPerc takes a further step and the frames are laid out again
+                // from it, clamped to the same bounds.
                 if ((ModifierKeys & Keys.Control) == Keys.Control)
                 {
                     AppConstants.Source.ZoomPerc += e.Delta * SystemInformation.MouseWheelScrollLines / 120;
-                    if (Zoom < minZoom) { Zoom = minZoom; }
-                    if (Zoom > maxZoom) { Zoom = maxZoom; }
+                    if (AppConstants.Source.ZoomPerc < minZoom) { AppConstants.Source.ZoomPerc = minZoom; }
+                    if (AppConstants.Source.ZoomPerc > maxZoom) { AppConstants.Source.ZoomPerc = maxZoom; }
                     foreach (HookZoom f in AppConstants.PcBR)
                     {
                         f.Location = new Point(
@@ -249,7 +250,7 @@ namespace Rectangles
                 foreach (HookZoom FR in AppConstants.PcBR)
                 {
 
-                FR.MouseHover += delegate (System.Object sender2, EventArgs e2)
+                if (hoverHooked.Add(FR)) FR.MouseHover += delegate (System.Object sender2, EventArgs e2)
                     {
 
                         try

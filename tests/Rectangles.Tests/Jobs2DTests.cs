@@ -48,6 +48,16 @@ namespace Rectangles.Tests
                 Ui.Raise(r.myValue, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, -5, 0));
             });
             Assert.Equal(new Point(120, 5740), Ui.Run(() => r.Location));
+            // A press takes the box's entry out and the drop puts one back, however many the
+            // list holds.
+            Add(200, 180, 200, 150);
+            int held = Ui.Run(() => AppConstants.My2DRcsColl.Count);
+            Ui.Run(() =>
+            {
+                Ui.Raise(r.myValue, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Ui.Raise(r.myValue, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            });
+            Assert.Equal(held, Ui.Run(() => AppConstants.My2DRcsColl.Count));
         }
 
         [Fact]
@@ -62,6 +72,14 @@ namespace Rectangles.Tests
             Ui.Settle();
             Assert.Equal(new Rectangle(300, 5600, 20, 20), Ui.Run(() => AppConstants.PcBR.Single().Bounds));
             Assert.Same(Ui.Canvas, Ui.Run(() => AppConstants.PcBR.Single().Parent));
+            // The main form's menu takes the point up from the canvas bottom; the box's top lies
+            // its 10 px below.
+            Ui.Run(() =>
+            {
+                AppConstants.justOne = new CntxtMenu(new Point(300, 100), Ui.Form);
+                Ui.Click(Ui.Find<Label>(AppConstants.justOne, "New Rectangle"));
+            });
+            Assert.Equal(Ui.Run(() => Ui.Canvas.Height) - 100 - 10, Ui.Run(() => AppConstants.PcBR.Last().OriLoca.Y));
         }
 
         [Fact]

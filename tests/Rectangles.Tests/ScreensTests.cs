@@ -161,7 +161,17 @@ namespace Rectangles.Tests
             PcBResizable r = Ui.Run(() => AppConstants.PcBR[0]);
             Ui.Run(() => Ui.Raise(pan, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120)));
             Assert.True(Ui.Run(() => r.Width > 200 && r.Width * 150 == r.Height * 200));
-            Ui.Run(() => Ui.Form.ZoomPerc = 100);
+            // A release after a drag keeps the size at 100 percent.
+            Ui.Run(() =>
+            {
+                Ui.Raise(r, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Ui.Raise(r, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            });
+            Assert.Equal(new Size(200, 150), Ui.Run(() => r.OriginSize));
+            // A notch back gives the first size again.
+            Ui.Run(() => Ui.Raise(pan, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120)));
+            Assert.Equal(100, Ui.Form.ZoomPerc);
+            Assert.Equal(new Size(200, 150), Ui.Run(() => r.Size));
 
             string file = Path.Combine(Application.StartupPath, "MoMscreen2printpanel.jpg");
             File.Delete(file);
@@ -169,6 +179,12 @@ namespace Rectangles.Tests
             Assert.True(File.Exists(file));
 
             DraggableFramePanel frame = Ui.Run(() => pan.Controls.OfType<DraggableFramePanel>().First());
+            // A locked frame opens no menu.
+            DraggableFramePanel locked = Ui.Run(() => pan.Controls.OfType<DraggableFramePanel>().Last());
+            Ui.Run(() => Ui.Press(locked.MyValuesLbl, MouseButtons.Right));
+            Ui.Run(() => Ui.Click(Ui.Find<Button>(AppConstants.justOne, "Lock")));
+            Ui.Run(() => Ui.Press(locked.MyValuesLbl, MouseButtons.Right));
+            Assert.True(Ui.Run(() => AppConstants.justOne.IsDisposed));
             Ui.Run(() => Ui.Press(frame.MyValuesLbl, MouseButtons.Right));
             Ui.Run(() => Ui.Click(Ui.Find<Button>(AppConstants.justOne, "Delete")));
             Assert.True(Ui.Run(() => frame.IsDisposed));
