@@ -72,6 +72,9 @@ namespace Rectangles
         public bool CombineFunction = false;
 
         public bool BoxDrawing = false;
+        // The Tick handlers that the paints put on the shared ticker; each paint takes its earlier
+        // one off before it adds its own.
+        EventHandler BoxTick, PrismTick, TestBoxTick;
         public bool PrismDrawing = true;
 
         public int YXmySpace = 0;
@@ -127,7 +130,8 @@ namespace Rectangles
                         if (BoxDrawing)//setting
                         {
                             AppState.Ticker.Interval = 33;
-                            AppState.Ticker.Tick += (senderf, f) => {
+                            AppState.Ticker.Tick -= BoxTick;
+                            AppState.Ticker.Tick += BoxTick = (senderf, f) => {
                                 foreach (Kvadr k in Pohyby)
                                 {
                                     k.Ticker_Tick();
@@ -549,7 +553,8 @@ namespace Rectangles
                             if (PrismDrawing)
                             {
                                 AppState.Ticker.Interval = 33;
-                                AppState.Ticker.Tick += (senderf, f) => {
+                                AppState.Ticker.Tick -= PrismTick;
+                                AppState.Ticker.Tick += PrismTick = (senderf, f) => {
                                     foreach (Prism p in Movement)
                                     {
                                         p.Ticker_Tick();
@@ -622,7 +627,8 @@ namespace Rectangles
 
 
                                 AppState.Ticker.Interval = 33;
-                                AppState.Ticker.Tick += (senderf, f) => {
+                                AppState.Ticker.Tick -= TestBoxTick;
+                                AppState.Ticker.Tick += TestBoxTick = (senderf, f) => {
                                     foreach (Kvadr k in Pohyby)
                                     {
                                         k.Ticker_Tick();
@@ -1381,8 +1387,8 @@ namespace Rectangles
                     AppConstants.AllFrZoom.Add(X2Label);
                     AppConstants.AllFrZoom.Add(Y1Label);
                     AppConstants.AllFrZoom.Add(Y2Label);
-                    // The union panel is added only to RslOnly and not to Controls. The square
-                    // markers below are never added to Controls either.
+                    // The union panel and the square markers below are shown on the canvas and
+                    // listed in RslOnly.
                     AppConstants.RslOnly.Add(pan);
 
                     if (pan.Width > pan.Height)
@@ -1397,6 +1403,8 @@ namespace Rectangles
                             + Environment.NewLine + " X1: [" + Sqr.Location.ToString() + "] Y1: [" + (Sqr.Right + "," + Sqr.Top).ToString() + "]"
                             + Environment.NewLine + " X2: [" + (Sqr.Left + "," + Sqr.Bottom).ToString() + "] Y2: [" + (Sqr.Right + "," + Sqr.Bottom).ToString() + "]"
                             + Environment.NewLine + "Space: " + YXmySpace.ToString() + " px2";
+                        Controls.Add(Sqr);
+                        AppConstants.RslOnly.Add(Sqr);
                         Sqr.BringToFront();
                     }
                     else
@@ -1411,6 +1419,8 @@ namespace Rectangles
                             + Environment.NewLine + " X1: [" + Sqr.Location.ToString() + "] Y1: [" + (Sqr.Right + "," + Sqr.Top).ToString() + "]"
                             + Environment.NewLine + " X2: [" + (Sqr.Left + "," + Sqr.Bottom).ToString() + "] Y2: [" + (Sqr.Right + "," + Sqr.Bottom).ToString() + "]"
                             + Environment.NewLine + "Space: " + YXmySpace.ToString() + " px2";
+                        Controls.Add(Sqr);
+                        AppConstants.RslOnly.Add(Sqr);
                         Sqr.BringToFront();
                     }
 
@@ -1433,6 +1443,8 @@ namespace Rectangles
                         DrawResultPanel pan = new DrawResultPanel(TopLeftCorner, DrSpl.Size);
                         pan.BackColor = AppConstants.PcBR[j].BackColor;
                         pan.BringToFront();
+                        Controls.Add(pan);
+                        AppConstants.RslOnly.Add(pan);
 
                         X1Label.Text = TopLeftCorner.ToString();
                         X1Label.AutoSize = true;
@@ -1726,11 +1738,11 @@ namespace Rectangles
         {
             //pruniky hru kvadrů
             Pruniky.Clear();
-            // Each box's own overlap list is emptied first, because the pairs below append to it.
-            // Conjunctions is not cleared here.
+            // Each box's own overlap and enclosing-box lists are emptied first, because the pairs
+            // below append to them.
             foreach (Kvadr c in Kvadry)
             {
-                c.Pruniky.Clear();
+                c.Pruniky.Clear(); c.Conjunctions.Clear();
             }
             for (int i = 0; i < Kvadry.Count - 1; i++)
             {
@@ -3325,12 +3337,9 @@ namespace Rectangles
                         G.DrawPolygon(secndPen, sd);
                     }
 
-
-                    // This EndContainer is inside the loop, so it runs once for each prism.
-                    // olContainer1 is ended after the first prism.
-                    G.EndContainer(olContainer1);
-
                 }
+                // olContainer1 is ended once, after every prism.
+                G.EndContainer(olContainer1);
                 GraphicsContainer olContainer2 = G.BeginContainer();//INTERSECT
                 foreach (Prism f in AppConstants.Intrsc3DOfIntrsct)
                 {
@@ -3349,9 +3358,8 @@ namespace Rectangles
                         G.DrawPolygon(secndPen, sd);
                     }
 
-
-                    G.EndContainer(olContainer2);
                 }
+                G.EndContainer(olContainer2);
 
                 GraphicsContainer olContainer3 = G.BeginContainer();//UNION
                 foreach (Prism f in AppConstants.CmbnPrsms3D)
@@ -3376,9 +3384,8 @@ namespace Rectangles
                         G.DrawPolygon(secndPen, sd);
                     }
 
-                    G.EndContainer(olContainer3);
-
                 }
+                G.EndContainer(olContainer3);
             }
             else
             {

@@ -151,7 +151,7 @@ namespace Rectangles
             };
             ClntDrwerer.LocationChanged += (sender, e) =>
             {
-                if (ForePanel.Width == Width)
+                if (ForePanel.Width == ClntDrwerer.Width)
                 {
                     HScrBar.Hide();
                 }
@@ -161,7 +161,7 @@ namespace Rectangles
                     // The drag-range is ForePanel width minus canvas width, so 100 * Left / range
                     // maps Left 0 to 0 and Left equal to the range to 100; with a 500-wide panel
                     // and a 300-wide canvas at Left 100 this gives 100 * 100 / 200 = 50. A canvas
-                    // exactly as wide as the panel makes the divisor zero and throws.
+                    // exactly as wide as the panel takes the branch above instead.
                     int percentage = 100 * ClntDrwerer.Left / (ForePanel.Width - ClntDrwerer.Width);
                     // Clamping keeps the value inside 0..100, because assigning a ScrollBar.Value
                     // outside Minimum..Maximum throws.
@@ -170,7 +170,7 @@ namespace Rectangles
                     HScrBar.Value = percentage;
                 }
 
-                if (ForePanel.Height == Height)
+                if (ForePanel.Height == ClntDrwerer.Height)
                 {
                     VScrBar.Hide();
                 }
@@ -178,7 +178,7 @@ namespace Rectangles
                 {
                     VScrBar.Show();
                     // Same mapping as the horizontal case; a canvas exactly as tall as ForePanel
-                    // makes the divisor zero and throws.
+                    // takes the branch above instead.
                     int percentage = 100 * ClntDrwerer.Top / (ForePanel.Height - ClntDrwerer.Height);
                     if (percentage < 0) percentage = 0;
                     if (percentage > 100) percentage = 100;

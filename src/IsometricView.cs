@@ -81,8 +81,8 @@ namespace Rectangles {
                 tltp.SetToolTip(this, "Right M. Button");
             }
             foreach (Control ctrl in this.Controls) {
-                this.BackColor = Color.Black;
-                this.ForeColor = Color.Yellow;
+                ctrl.BackColor = Color.Black;
+                ctrl.ForeColor = Color.Yellow;
             }
         }
 

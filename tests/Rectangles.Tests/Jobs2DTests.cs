@@ -94,6 +94,8 @@ namespace Rectangles.Tests
 
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Součet"), MouseButtons.Left));
             Assert.Contains(Panels(), p => p.Bounds == new Rectangle(100, 5670, 300, 230) && p.Text.Contains("Obsah: 69000 px2"));
+            // Its square marker stands at its right end.
+            Assert.Contains(Panels(), p => p.Bounds == new Rectangle(170, 5670, 230, 230));
 
             Ui.Run(() => Ui.Press(Ui.Find<LblMove>(Ui.Header, "Rozdíl"), MouseButtons.Left));
             DrawResultPanel[] pieces = Panels().Where(p => !p.Enabled).ToArray();

@@ -92,6 +92,9 @@ namespace Rectangles.Tests
             Ui.Run(() => c.ReceiveMove(new AppConstants.MoveEventArgs(100000, -100000)));
             Assert.Equal(Ui.Run(() => new Point(0, c.FrontPanel.Height - c.Height)), Ui.Run(() => c.Location));
             Ui.Run(() => c.Location = start);
+            // A canvas as large as its panel has nothing to scroll.
+            Size size = Ui.Run(() => c.Size);
+            Ui.Run(() => { c.Size = Ui.Form.DsgVrt.DsgHrz.DsgCore.ForePanel.Size; c.Location = new Point(0, 0); c.Size = size; c.Location = start; });
         }
 
         [Fact]
