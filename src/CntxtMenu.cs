@@ -16,6 +16,10 @@ namespace Rectangles
     /// </summary>
     public class CntxtMenu : MenuesContext
     {
+        // The handlers that Reset - Redraw and its drawing put on the canvas and the shared ticker.
+        // The menus come and go, so they are kept here; a new one takes the place of the earlier.
+        static PaintEventHandler RedrawPaint;
+        static EventHandler RenderTick, CuboidTick;
         /// <summary>
         /// Submenu opened from an item of another CntxtMenu. It is placed at p's Left/Top in the
         /// parent menu's own coordinates and added to the parent menu, so disposing the parent also
@@ -159,8 +163,10 @@ namespace Rectangles
                 {
                     if (AppState.Canvas.PrismDrawing)
                     {
-                        // Each Prism needs at least six Input values. They are passed to Kvadr in
-                        // index order 0 to 5, and the prism colour carries over to the block.
+                        // Blocks of an earlier difference are dropped first. Each Prism needs at
+                        // least six Input values. They are passed to Kvadr in index order 0 to 5,
+                        // and the prism colour carries over to the block.
+                        AppState.Canvas.Kvadry.Clear();
                         foreach (Prism i in AppConstants.MPrisms)
                         {
                             Kvadr kv_i = new Kvadr(i.Input[0], i.Input[1], i.Input[2], i.Input[3], i.Input[4], i.Input[5]);
@@ -171,9 +177,9 @@ namespace Rectangles
                         // read below are produced from the whole set of blocks.
                         AppState.Canvas.IntersectBlocks();
 
-                        // MPrisms is emptied only after its prisms have been copied into Kvadry.
-                        // Clearing it earlier would lose the input.
-                        AppConstants.MPrisms.Clear();
+                        // MPrisms and PrismsToDraw are emptied only after their prisms have been
+                        // copied into Kvadry. Clearing them earlier would lose the input.
+                        AppConstants.MPrisms.Clear(); AppConstants.PrismsToDraw.Clear();
                         foreach (Kvadr kv in AppState.Canvas.Kvadry)
                         {
                             // Every sub-block becomes a new prism, attached to the canvas and
@@ -383,15 +389,15 @@ namespace Rectangles
                     parent.DrawToBitmap(pa, new Rectangle(Point.Empty, pa.Size));
                     string path = System.Windows.Forms.Application.StartupPath;
                     // The file goes under the startup folder in "User save" and is overwritten on
-                    // every print. The path is shown before saving, whether or not the save
-                    // succeeds.
+                    // every print. The path is shown before saving.
                     path = System.IO.Path.Combine(path, "User save", "Print Screen.jpg");
                     System.Windows.Forms.MessageBox.Show(path);
                     // If the save fails, for example because the "User save" folder does not
-                    // exist, nothing is reported beyond the path already shown.
+                    // exist, the error is shown after the path.
                     try { pa.Save(path, ImageFormat.Jpeg); }
                     catch (Exception e)
-                    { }
+                    { System.Windows.Forms.MessageBox.Show(e.Message); }
+                    pa.Dispose();
 
                 };
                 if (b.Text == "Frst")
@@ -949,11 +955,12 @@ namespace Rectangles
                         someB.BackColor = parent.ForeColor;
                         someB.ForeColor = parent.BackColor;
                     };
-                    // Each click attaches one more Paint handler. After n clicks, RedrawCanvas
-                    // runs n times on every paint of the canvas.
+                    // Each click puts its Paint handler in place of the one before, so
+                    // RedrawCanvas runs once on every paint of the canvas.
                     someB.Click += (object sender, EventArgs f) =>
                     {
-                        parent.Paint += (object paintSender, PaintEventArgs args) => RedrawCanvas(parent, args.Graphics);
+                        parent.Paint -= RedrawPaint;
+                        parent.Paint += RedrawPaint = (object paintSender, PaintEventArgs args) => RedrawCanvas(parent, args.Graphics);
                         AppState.Canvas.Refresh();
                         base.Dispose();
                     };
@@ -2603,14 +2610,15 @@ namespace Rectangles
         }
 
         /// <summary>
-        /// Draws every prism in MPrisms with a y-up coordinate system. Every call also adds another
-        /// Tick handler to the shared ticker, which then advances the moving prisms about 30 times
-        /// a second (33 ms).
+        /// Draws every prism in MPrisms with a y-up coordinate system. Every call also puts its
+        /// Tick handler on the shared ticker, in place of the one before, which then advances the
+        /// moving prisms about 30 times a second (33 ms).
         /// </summary>
         private void DrawRenderedPrisms(DesignCanvas parent, Graphics g)
         {
             AppState.Ticker.Interval = 33;
-            AppState.Ticker.Tick += (s, e) =>
+            AppState.Ticker.Tick -= RenderTick;
+            AppState.Ticker.Tick += RenderTick = (s, e) =>
             {
                 foreach (Prism moving in parent.Movement)
                 {
@@ -2620,7 +2628,7 @@ namespace Rectangles
                 // foreach would throw. The ticker stops once nothing is moving.
                 parent.Movement.RemoveAll(q => !q.isMoving);
                 if (parent.Movement.Count == 0) AppState.Ticker.Stop();
-                this.Refresh();
+                parent.Refresh();
             };
             // The container keeps the flip below from leaking into the drawing that follows.
             GraphicsContainer container = g.BeginContainer();
@@ -2629,11 +2637,11 @@ namespace Rectangles
             // The dash pattern alternates dash and gap lengths: 4 on, 2 off, 1 on, 3 off, in
             // pen-width units.
             hiddenPen.DashPattern = new float[] { 4, 2, 1, 3 };
-            // The flip works as follows. With Height = 400, the translate moves y = 0 to -400, and
-            // the scale then maps it to 400, the bottom edge. Model y therefore grows upwards from
-            // the bottom of the control.
+            // The flip works as follows. With a canvas Height of 400, the translate moves y = 0 to
+            // -400, and the scale then maps it to 400, the bottom edge. Model y therefore grows
+            // upwards from the bottom of the canvas.
             g.ScaleTransform(1, -1);
-            g.TranslateTransform(0, -this.Height);
+            g.TranslateTransform(0, -parent.Height);
             foreach (Prism prism in AppConstants.MPrisms)
             {
                 foreach (Point[] side in prism.VsblSides)
@@ -2661,14 +2669,15 @@ namespace Rectangles
         /// <summary>
         /// Draws the Kvadr blocks in layers. For each block the order is conjunctions, sub-blocks,
         /// main block, then intersections, and each later layer is drawn over the earlier ones.
-        /// Like DrawRenderedPrisms, each call adds another Tick handler.
+        /// Like DrawRenderedPrisms, each call puts its Tick handler in place of the one before.
         /// </summary>
         private void DrawTestCuboids(DesignCanvas parent, Graphics g)
         {
             parent.DashedForePen.DashStyle = DashStyle.DashDot;
             parent.DashedPrunikPen.DashStyle = DashStyle.DashDot;
             AppState.Ticker.Interval = 33;
-            AppState.Ticker.Tick += (s, e) =>
+            AppState.Ticker.Tick -= CuboidTick;
+            AppState.Ticker.Tick += CuboidTick = (s, e) =>
             {
                 foreach (Kvadr moving in parent.Pohyby)
                 {
@@ -2680,7 +2689,7 @@ namespace Rectangles
                 // The prisms' moves share the ticker, so it stops only when they are done too.
                 if (parent.Pohyby.Count == 0 && parent.Movement.Count == 0) AppState.Ticker.Stop();
                 parent.PrIntrsctBlocks();
-                this.Refresh();
+                parent.Refresh();
             };
             foreach (Kvadr kv in parent.Kvadry)
             {

@@ -105,6 +105,20 @@ namespace Rectangles.Tests
             });
             Assert.Equal(new[] { 200, 100, 30, 100, 100, 70 }, Ui.Run(() => AppConstants.Intrsc3D.Single().Input));
             Assert.True(Ui.Run(() => AppConstants.justOne.IsDisposed && AppConstants.jstTry.IsDisposed));
+            // The difference, asked twice, gives the same pieces, and only they are drawn.
+            int[] counts = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                Ui.Answering(() =>
+                {
+                    AppConstants.justOne = new CntxtMenu(new Point(300, 5500), Ui.Canvas);
+                    Ui.Click(Ui.Find<Label>(AppConstants.justOne, "Solve"));
+                    Ui.Click(Ui.Find<Label>(AppConstants.jstTry, "Rozdíl kvádrů"));
+                });
+                counts[i] = Ui.Run(() => AppConstants.MPrisms.Count);
+            }
+            Assert.Equal(counts[0], counts[1]);
+            Assert.True(Ui.Run(() => AppConstants.PrismsToDraw.All(AppConstants.MPrisms.Contains)));
         }
 
         [Fact]
