@@ -35,11 +35,10 @@ namespace Rectangles
         public List<Prism> LclIntersectRecc = new List<Prism>(), LclSubsRct = new List<Prism>(), SbsOrig = new List<Prism>();
         public Color MClrOriginal = new Color();
         /// <summary>
-        /// These one-way flags stop a split pass once a piece has been emitted. Each pass sets its
-        /// flag again at the end of every loop iteration, so only the first matching box in a list
-        /// gets through the branch chain until the flag is reset. XorMeSix, XorMeSeven and
-        /// XorMeEight reset XoringDone themselves. XoredByMeDone is set on the other box, not on
-        /// this one.
+        /// These flags stop a split pass once a piece has been emitted. The passes of XorMeTwo and
+        /// XorRctSubs clear their flag at the end of every loop iteration, so each box in a list
+        /// gets through the branch chain. XorMeSix, XorMeSeven and XorMeEight reset XoringDone
+        /// themselves. XoredByMeDone is set on the other box, not on this one.
         /// </summary>
         private bool XoredByMeDone = false, XoringDone = false, XorScndDone = false, XoringSubsDone = false;
         /// <summary>
@@ -58,8 +57,8 @@ namespace Rectangles
         {
             Input = npt; 
             // ParentAdded is still false at this point in a fresh instance, because it is only set
-            // by AttachToParent.
-            if (ParentAdded)
+            // by AttachToParent, so every new box keeps its start and position here.
+            if (!ParentAdded)
             {
                 StrtInput = npt;
                 StartPosition3D = Position3D = new Point3D(StrtInput[0], StrtInput[1], StrtInput[2]);
@@ -231,7 +230,7 @@ namespace Rectangles
                     // cut at x's far Z edge. The piece beyond the edge comes first in each pair.
                     int[] iR11 = new int[6] { x.Input[0] + x.Input[3], Input[1], Input[2], Input[0] + Input[3] - (x.Input[0] + x.Input[3]), Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR22 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
-                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[0] + x.Input[3]), Input[2] + Input[5] - Input[2] };
+                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[1] + x.Input[4]), Input[2] + Input[5] - Input[2] };
                     int[] iR44 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], x.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR55 = new int[6] { Input[0], Input[1], x.Input[2] + x.Input[5], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - (x.Input[2] + x.Input[5]) };
                     int[] iR66 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], x.Input[2] - Input[2] };
@@ -317,9 +316,9 @@ namespace Rectangles
                         }
                         catch (Exception ex) { }
                     }
-                    // From here on every later box in LclIntersectRecc skips the whole branch
-                    // chain, unless a branch had already set the flag.
-                    XoringDone = true;
+                    // The flag is cleared, so the next box in LclIntersectRecc, the second pass and
+                    // a later call go through the branch chain again.
+                    XoringDone = false;
                     foreach (Prism LclSubs in AppConstants.RctSubs) { LclSubsRct.Add(LclSubs); }
                     Mx.Dispose();
                 }
@@ -380,7 +379,7 @@ namespace Rectangles
                     int[] iR6 = new int[6] { Input[0], Input[1], xc.Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - xc.Input[2] };
                     int[] iR11 = new int[6] { xc.Input[0] + xc.Input[3], Input[1], Input[2], Input[0] + Input[3] - (xc.Input[0] + xc.Input[3]), Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR22 = new int[6] { Input[0], Input[1], Input[2], xc.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
-                    int[] iR33 = new int[6] { Input[0], xc.Input[1] + xc.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (xc.Input[0] + xc.Input[3]), Input[2] + Input[5] - Input[2] };
+                    int[] iR33 = new int[6] { Input[0], xc.Input[1] + xc.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (xc.Input[1] + xc.Input[4]), Input[2] + Input[5] - Input[2] };
                     int[] iR44 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], xc.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR55 = new int[6] { Input[0], Input[1], xc.Input[2] + xc.Input[5], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - (xc.Input[2] + xc.Input[5]) };
                     int[] iR66 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], xc.Input[2] - Input[2] };
@@ -457,7 +456,7 @@ namespace Rectangles
                         }
                         catch (Exception ex) { }
                     }
-                    XoringDone = true;
+                    XoringDone = false;
                     // Unlike the first pass, these pieces go straight into DifrPrsms3D.
                     foreach (Prism cx in AppConstants.RctSubs) { AppConstants.DifrPrsms3D.Add(cx); }
                     Mx.Dispose();
@@ -473,9 +472,8 @@ namespace Rectangles
                         Prism Mx1 = new Prism(cr.Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                         Mx1.AttachToParent(MyParent); Mx1.PrismColor = PrismColor; Mx1.CreateMe();
                         Move3d mV = new Move3d(4, 4, 4);
-                        // The Y start here is this box's Y (Input[1]); every other start and size
-                        // comes from cr.
-                        int[] iR1 = new int[6] { cr.Input[0], Input[1], cr.Input[2], cv.Input[0] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
+                        // Every start and size here comes from cr.
+                        int[] iR1 = new int[6] { cr.Input[0], cr.Input[1], cr.Input[2], cv.Input[0] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR2 = new int[6] { cv.Input[0], cr.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - cv.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR3 = new int[6] { cr.Input[0], cr.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cv.Input[1] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR4 = new int[6] { cr.Input[0], cv.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cr.Input[1] + cr.Input[4] - cv.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
@@ -483,7 +481,7 @@ namespace Rectangles
                         int[] iR6 = new int[6] { cr.Input[0], cr.Input[1], cv.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cv.Input[2] };
                         int[] iR11 = new int[6] { cv.Input[0] + cv.Input[3], cr.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - (cv.Input[0] + cv.Input[3]), cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR22 = new int[6] { cr.Input[0], cr.Input[1], cr.Input[2], cv.Input[0] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
-                        int[] iR33 = new int[6] { cr.Input[0], cv.Input[1] + cv.Input[4], cr.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cr.Input[1] + cr.Input[4] - (cv.Input[0] + cv.Input[3]), cr.Input[2] + cr.Input[5] - cr.Input[2] };
+                        int[] iR33 = new int[6] { cr.Input[0], cv.Input[1] + cv.Input[4], cr.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cr.Input[1] + cr.Input[4] - (cv.Input[1] + cv.Input[4]), cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR44 = new int[6] { cr.Input[0], cr.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cv.Input[1] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR55 = new int[6] { cr.Input[0], cr.Input[1], cv.Input[2] + cv.Input[5], cr.Input[0] + cr.Input[3] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - (cv.Input[2] + cv.Input[5]) };
                         int[] iR66 = new int[6] { cr.Input[0], cr.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cv.Input[2] - cr.Input[2] };
@@ -564,7 +562,7 @@ namespace Rectangles
                             }
                             catch (Exception ex) { }
                         }
-                        XorScndDone = true;
+                        XorScndDone = false;
                         foreach (Prism csx in AppConstants.RctSubs) { AppConstants.DifrPrsms3D.Add(csx); }
                         Mx1.Dispose();
                     }
@@ -601,7 +599,7 @@ namespace Rectangles
                     int[] iR6 = new int[6] { Input[0], Input[1], x.Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - x.Input[2] };
                     int[] iR11 = new int[6] { x.Input[0] + x.Input[3], Input[1], Input[2], Input[0] + Input[3] - (x.Input[0] + x.Input[3]), Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR22 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
-                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[0] + x.Input[3]), Input[2] + Input[5] - Input[2] };
+                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[1] + x.Input[4]), Input[2] + Input[5] - Input[2] };
                     int[] iR44 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], x.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR55 = new int[6] { Input[0], Input[1], x.Input[2] + x.Input[5], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - (x.Input[2] + x.Input[5]) };
                     int[] iR66 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], x.Input[2] - Input[2] };
@@ -678,7 +676,7 @@ namespace Rectangles
                         }
                         catch (Exception ex) { }
                     }
-                    XoringSubsDone = true;
+                    XoringSubsDone = false;
                     // The whole of DifrPrsms3DSubs is copied on every iteration, so earlier pieces
                     // are appended to Diffr3DToDraw again each time.
                     foreach (Prism cx in AppConstants.DifrPrsms3DSubs) { AppConstants.Diffr3DToDraw.Add(cx); }
@@ -761,8 +759,8 @@ namespace Rectangles
             // CreateMe runs before the colour is set, so the stored side arrays do not depend on
             // the colour.
             Prism prlst = new Prism(Input); prlst.AttachToParent(MyParent); prlst.CreateMe(); prlst.PrismColor = PrismColor; AppConstants.Sbs.Add(prlst);
-            // xrMElf scans Sbs, but the branches below add to and remove from Canvas.SubPrismy.
-            // Only the final else branch removes from Sbs.
+            // xrMElf scans Sbs, and every branch below takes the obstacle out of Sbs, putting
+            // its pieces there in its place.
             while (xrMElf(out Prism prunik, out Prism prekazka))
             {
                 if (prunik.Input[0] > prekazka.Input[0])
@@ -774,7 +772,7 @@ namespace Rectangles
                     int[] iSbr = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], xD - prekazka.Input[0], prekazka.Input[4], prekazka.Input[5] };
                     int[] iSbrLstn = new int[6] { prunik.Input[0], prekazka.Input[1], prekazka.Input[2], prekazka.Input[0] + prekazka.Input[3] - prunik.Input[0], prekazka.Input[4], prekazka.Input[5] };
                     Prism Sbr = new Prism(iSbr); Prism SbrLstn = new Prism(iSbrLstn);
-                    AppState.Canvas.SubPrismy.Remove(prekazka); AppState.Canvas.SubPrismy.Add(Sbr); AppState.Canvas.SubPrismy.Add(SbrLstn);
+                    AppConstants.Sbs.Remove(prekazka); AppConstants.Sbs.Add(Sbr); AppConstants.Sbs.Add(SbrLstn);
                 }
                 else if (prunik.Input[0] + prunik.Input[3] < prekazka.Input[0] + prekazka.Input[3])
                 {
@@ -783,23 +781,24 @@ namespace Rectangles
                     int[] iSbr = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], prunik.Input[0] + prunik.Input[3] - prekazka.Input[0], prekazka.Input[4], prekazka.Input[5] };
                     int[] iSbrLstn = new int[6] { xD, prekazka.Input[1], prekazka.Input[2], prekazka.Input[0] + prekazka.Input[3] - xD, prekazka.Input[4], prekazka.Input[5] };
                     Prism Sbr = new Prism(iSbr); Prism SbrLstn = new Prism(iSbrLstn);
-                    AppState.Canvas.SubPrismy.Remove(prekazka); AppState.Canvas.SubPrismy.Add(Sbr); AppState.Canvas.SubPrismy.Add(SbrLstn);
+                    AppConstants.Sbs.Remove(prekazka); AppConstants.Sbs.Add(Sbr); AppConstants.Sbs.Add(SbrLstn);
                 }
-                else if (prunik.Input[1] > prekazka.Input[1])
+                else if (prunik.Input[1] + prunik.Input[4] < prekazka.Input[1] + prekazka.Input[4])
                 {
-                    int yD = prunik.Input[1] + 1;
-                    int[] iSbr = new int[6] { prekazka.Input[0], yD, prekazka.Input[2], prekazka.Input[3], prekazka.Input[1] - yD, prekazka.Input[5] };
-                    int[] iSbrLstn = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], prekazka.Input[3], prunik.Input[5] - prekazka.Input[1], prekazka.Input[5] };
+                    // The bottom piece starts one unit past the intersection's bottom edge.
+                    int yD = prunik.Input[1] + prunik.Input[4] + 1;
+                    int[] iSbr = new int[6] { prekazka.Input[0], yD, prekazka.Input[2], prekazka.Input[3], prekazka.Input[1] + prekazka.Input[4] - yD, prekazka.Input[5] };
+                    int[] iSbrLstn = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], prekazka.Input[3], prunik.Input[1] + prunik.Input[4] - prekazka.Input[1], prekazka.Input[5] };
                     Prism Sbr = new Prism(iSbr); Prism SbrLstn = new Prism(iSbrLstn);
-                    AppState.Canvas.SubPrismy.Remove(prekazka); AppState.Canvas.SubPrismy.Add(Sbr); AppState.Canvas.SubPrismy.Add(SbrLstn);
+                    AppConstants.Sbs.Remove(prekazka); AppConstants.Sbs.Add(Sbr); AppConstants.Sbs.Add(SbrLstn);
                 }
                 else if (prunik.Input[1] > prekazka.Input[1])
                 {
                     int yD = prunik.Input[1] - 1;
-                    int[] iSbr = new int[6] { prekazka.Input[0], prunik.Input[1], prekazka.Input[2], prekazka.Input[3], prekazka.Input[1] - prunik.Input[1], prekazka.Input[5] };
+                    int[] iSbr = new int[6] { prekazka.Input[0], prunik.Input[1], prekazka.Input[2], prekazka.Input[3], prekazka.Input[1] + prekazka.Input[4] - prunik.Input[1], prekazka.Input[5] };
                     int[] iSbrLstn = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], prekazka.Input[3], yD - prekazka.Input[1], prekazka.Input[5] };
                     Prism Sbr = new Prism(iSbr); Prism SbrLstn = new Prism(iSbrLstn);
-                    AppState.Canvas.SubPrismy.Remove(prekazka); AppState.Canvas.SubPrismy.Add(Sbr); AppState.Canvas.SubPrismy.Add(SbrLstn);
+                    AppConstants.Sbs.Remove(prekazka); AppConstants.Sbs.Add(Sbr); AppConstants.Sbs.Add(SbrLstn);
                 }
                 else if (prunik.Input[2] > prekazka.Input[2])
                 {
@@ -807,7 +806,7 @@ namespace Rectangles
                     int[] iSbr = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], prekazka.Input[3], prekazka.Input[4], zD - prekazka.Input[2] };
                     int[] iSbrLstn = new int[6] { prekazka.Input[0], prekazka.Input[1], prunik.Input[2], prekazka.Input[3], prekazka.Input[4], prekazka.Input[2] + prekazka.Input[5] - prunik.Input[2] };
                     Prism Sbr = new Prism(iSbr); Prism SbrLstn = new Prism(iSbrLstn);
-                    AppState.Canvas.SubPrismy.Remove(prekazka); AppState.Canvas.SubPrismy.Add(Sbr); AppState.Canvas.SubPrismy.Add(SbrLstn);
+                    AppConstants.Sbs.Remove(prekazka); AppConstants.Sbs.Add(Sbr); AppConstants.Sbs.Add(SbrLstn);
                 }
                 else if (prunik.Input[2] + prunik.Input[5] < prekazka.Input[2] + prekazka.Input[5])
                 {
@@ -815,7 +814,7 @@ namespace Rectangles
                     int[] iSbr = new int[6] { prekazka.Input[0], prekazka.Input[1], prekazka.Input[2], prekazka.Input[3], prekazka.Input[4], prunik.Input[2] + prunik.Input[5] - prekazka.Input[2] };
                     int[] iSbrLstn = new int[6] { prekazka.Input[0], prekazka.Input[1], zD, prekazka.Input[3], prekazka.Input[4], prekazka.Input[2] + prekazka.Input[5] - zD };
                     Prism Sbr = new Prism(iSbr); Prism SbrLstn = new Prism(iSbrLstn);
-                    AppState.Canvas.SubPrismy.Remove(prekazka); AppState.Canvas.SubPrismy.Add(Sbr); AppState.Canvas.SubPrismy.Add(SbrLstn);
+                    AppConstants.Sbs.Remove(prekazka); AppConstants.Sbs.Add(Sbr); AppConstants.Sbs.Add(SbrLstn);
                 }
                 else AppConstants.Sbs.Remove(prekazka);
             }
@@ -946,7 +945,7 @@ namespace Rectangles
 
                     int[] iR11 = new int[6] { x.Input[0] + x.Input[3], Input[1], Input[2], Input[0] + Input[3] - (x.Input[0] + x.Input[3]), Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR22 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
-                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[0] + x.Input[3]), Input[2] + Input[5] - Input[2] };
+                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[1] + x.Input[4]), Input[2] + Input[5] - Input[2] };
                     int[] iR44 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], x.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR55 = new int[6] { Input[0], Input[1], x.Input[2] + x.Input[5], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - (x.Input[2] + x.Input[5]) };
                     int[] iR66 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], x.Input[2] - Input[2] };
@@ -1124,7 +1123,7 @@ namespace Rectangles
                                         int[] iXda = new int[6] { minW1, maxW2, maxW3, xxOtt - minW1, minW2 - maxW2, minW3 - maxW3 };
 
                                         int[] iXab = new int[6] { maxW1, minW2, minW3, minW1 - maxW1, yyOtt - minW2, zzOtt - minW3 };
-                                        int[] iXbb = new int[6] { maxW1, maxW2, minW3, minW1 - maxW1, yyOtt - minW2, zzOtt - minW3 };
+                                        int[] iXbb = new int[6] { maxW1, maxW2, minW3, minW1 - maxW1, minW2 - maxW2, zzOtt - minW3 };
                                         int[] iXcb = new int[6] { maxW1, minW2, maxW3, minW1 - maxW1, yyOtt - minW2, minW3 - maxW3 };
                                         int[] iXdb = new int[6] { maxW1, maxW2, maxW3, minW1 - maxW1, minW2 - maxW2, minW3 - maxW3 };
                                         LstIsomtry.Add(iXaa); LstIsomtry.Add(iXba); LstIsomtry.Add(iXca); LstIsomtry.Add(iXda); LstIsomtry.Add(iXab); LstIsomtry.Add(iXbb); LstIsomtry.Add(iXcb); LstIsomtry.Add(iXdb);
@@ -1176,7 +1175,7 @@ namespace Rectangles
 
                     int[] iR11 = new int[6] { x.Input[0] + x.Input[3], Input[1], Input[2], Input[0] + Input[3] - (x.Input[0] + x.Input[3]), Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR22 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
-                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[0] + x.Input[3]), Input[2] + Input[5] - Input[2] };
+                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[1] + x.Input[4]), Input[2] + Input[5] - Input[2] };
                     int[] iR44 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], x.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR55 = new int[6] { Input[0], Input[1], x.Input[2] + x.Input[5], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - (x.Input[2] + x.Input[5]) };
                     int[] iR66 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], x.Input[2] - Input[2] };
@@ -1337,7 +1336,7 @@ namespace Rectangles
                                         int[] iXda = new int[6] { minW1, maxW2, maxW3, xxOtt - minW1, minW2 - maxW2, minW3 - maxW3 };
 
                                         int[] iXab = new int[6] { maxW1, minW2, minW3, minW1 - maxW1, yyOtt - minW2, zzOtt - minW3 };
-                                        int[] iXbb = new int[6] { maxW1, maxW2, minW3, minW1 - maxW1, yyOtt - minW2, zzOtt - minW3 };
+                                        int[] iXbb = new int[6] { maxW1, maxW2, minW3, minW1 - maxW1, minW2 - maxW2, zzOtt - minW3 };
                                         int[] iXcb = new int[6] { maxW1, minW2, maxW3, minW1 - maxW1, yyOtt - minW2, minW3 - maxW3 };
                                         int[] iXdb = new int[6] { maxW1, maxW2, maxW3, minW1 - maxW1, minW2 - maxW2, minW3 - maxW3 };
                                         LstIsomtry.Add(iXaa); LstIsomtry.Add(iXba); LstIsomtry.Add(iXca); LstIsomtry.Add(iXda); LstIsomtry.Add(iXab); LstIsomtry.Add(iXbb); LstIsomtry.Add(iXcb); LstIsomtry.Add(iXdb);
@@ -1384,7 +1383,7 @@ namespace Rectangles
 
                     int[] iR11 = new int[6] { x.Input[0] + x.Input[3], Input[1], Input[2], Input[0] + Input[3] - (x.Input[0] + x.Input[3]), Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR22 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
-                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[0] + x.Input[3]), Input[2] + Input[5] - Input[2] };
+                    int[] iR33 = new int[6] { Input[0], x.Input[1] + x.Input[4], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - (x.Input[1] + x.Input[4]), Input[2] + Input[5] - Input[2] };
                     int[] iR44 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], x.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR55 = new int[6] { Input[0], Input[1], x.Input[2] + x.Input[5], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - (x.Input[2] + x.Input[5]) };
                     int[] iR66 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], Input[1] + Input[4] - Input[1], x.Input[2] - Input[2] };
@@ -1545,7 +1544,7 @@ namespace Rectangles
                                         int[] iXda = new int[6] { minW1, maxW2, zOtt, xxOtt - minW1, minW2 - maxW2, minW3 - maxW3 };
 
                                         int[] iXab = new int[6] { maxW1, minW2, minW3, minW1 - maxW1, yyOtt - minW2, zzOtt - minW3 };
-                                        int[] iXbb = new int[6] { maxW1, maxW2, minW3, minW1 - maxW1, yyOtt - minW2, zzOtt - minW3 };
+                                        int[] iXbb = new int[6] { maxW1, maxW2, minW3, minW1 - maxW1, minW2 - maxW2, zzOtt - minW3 };
                                         int[] iXcb = new int[6] { maxW1, minW2, maxW3, minW1 - maxW1, yyOtt - minW2, minW3 - maxW3 };
                                         int[] iXdb = new int[6] { maxW1, maxW2, maxW3, minW1 - maxW1, minW2 - maxW2, minW3 - maxW3 };
                                         LstIsomtry.Add(iXaa); LstIsomtry.Add(iXba); LstIsomtry.Add(iXca); LstIsomtry.Add(iXda); LstIsomtry.Add(iXab); LstIsomtry.Add(iXbb); LstIsomtry.Add(iXcb); LstIsomtry.Add(iXdb);
