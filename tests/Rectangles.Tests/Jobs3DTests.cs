@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,9 +11,6 @@ namespace Rectangles.Tests
     /// </summary>
     public class Jobs3DTests
     {
-        // The program's one timer, which every move steps on.
-        static Timer Ticker = (Timer)typeof(Form1).Assembly.GetType("Rectangles.AppState").GetField("Ticker").GetValue(null);
-
         static void TwoPrisms()
         {
             Ui.View(true);
@@ -143,11 +139,10 @@ namespace Rectangles.Tests
             {
                 Ui.Header.UpDownMoveX.Value = 43;
                 Ui.Press(Ui.Find<LblMove>(Ui.Header, "Move"), MouseButtons.Left);
-                Ticker.Stop();
-                typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ticker, new object[] { System.EventArgs.Empty });
+                Ui.TickOnce();
             });
             Assert.Equal(251, Ui.Run(() => AppConstants.MPrisms[0].Position3D.X));
-            Ui.Run(() => Ticker.Start());
+            Ui.Run(() => Ui.Ticker.Start());
             Ui.WaitFor(() => Ui.Canvas.Movement.Count == 0);
             Ui.Run(() => Ui.Header.UpDownMoveX.Value = 0);
         }

@@ -81,7 +81,22 @@ namespace Rectangles.Tests
             });
             Ui.WaitFor(() => Ui.Canvas.Movement.Count == 0);
             Assert.Equal(new[] { 0, 40, 0, 66, 66, 66 }, Ui.Run(() => AppConstants.MPrisms[0].Input));
-            Ui.Run(() => { Ui.Header.UpDownMoveY.Value = 0; Ui.Canvas.ShowTestDrawing = false; });
+            // After a second render the prism still takes one step a tick: 123 over 43 ticks, one
+            // of them the render's, is 2.
+            Ui.Run(() =>
+            {
+                AppConstants.justOne = new CntxtMenu(new Point(300, 5500), Ui.Canvas);
+                Ui.Click(Ui.Find<Label>(AppConstants.justOne, "Render"));
+                Ui.Canvas.Refresh();
+                Ui.Header.UpDownMoveY.Value = 0;
+                Ui.Header.UpDownMoveX.Value = 123;
+                Ui.Press(Ui.Find<LblMove>(Ui.Header, "Move"), MouseButtons.Left);
+                Ui.TickOnce();
+            });
+            Assert.Equal(2, Ui.Run(() => AppConstants.MPrisms[0].Position3D.X));
+            Ui.Run(() => Ui.Ticker.Start());
+            Ui.WaitFor(() => Ui.Canvas.Movement.Count == 0);
+            Ui.Run(() => { Ui.Header.UpDownMoveX.Value = 0; Ui.Canvas.ShowTestDrawing = false; });
         }
 
         [Fact]

@@ -41,6 +41,18 @@ namespace Rectangles.Tests
             get { return (HeaderPanel)form.Invoke(new Func<HeaderPanel>(() => form.Controls.OfType<HeaderPanel>().FirstOrDefault())); }
         }
 
+        // The program's one timer, which every move steps on.
+        public static readonly System.Windows.Forms.Timer Ticker = (System.Windows.Forms.Timer)typeof(Form1).Assembly.GetType("Rectangles.AppState").GetField("Ticker").GetValue(null);
+
+        /// <summary>
+        /// Stops the timer and lets it tick once, on the UI thread.
+        /// </summary>
+        public static void TickOnce()
+        {
+            Ticker.Stop();
+            typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ticker, new object[] { EventArgs.Empty });
+        }
+
         public static DesignCanvas Canvas
         {
             get { return Form.DsgVrt.DsgHrz.DsgCore.ClntDrwerer; }
