@@ -187,6 +187,15 @@ namespace Rectangles.Tests
             Ui.Run(() => Ui.Raise(pan, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120)));
             Assert.Equal(100, Ui.Form.ZoomPerc);
             Assert.Equal(new Size(200, 150), Ui.Run(() => r.Size));
+            // However often the panel is hovered, a rectangle's hover shows one hint.
+            int shown = Ui.Run(() => pan.Controls.Count);
+            Ui.Run(() =>
+            {
+                Ui.Raise(pan, "OnMouseHover", EventArgs.Empty);
+                Ui.Raise(pan, "OnMouseHover", EventArgs.Empty);
+                Ui.Raise(r, "OnMouseHover", EventArgs.Empty);
+            });
+            Assert.Equal(shown + 1, Ui.Run(() => pan.Controls.Count));
 
             string file = Path.Combine(Application.StartupPath, "MoMscreen2printpanel.jpg");
             File.Delete(file);
