@@ -172,8 +172,6 @@ namespace Rectangles
                 switch (e.Button)
                 {
                     case MouseButtons.Left:
-                        // A left release keeps the size at 100 percent zoom, as above.
-                        OriginSize = new Size((Width*100)/AppConstants.Source.ZoomPerc, (Height*100)/AppConstants.Source.ZoomPerc);
                         X1 = new Point(Left, Top);
                         Y1 = new Point(Right, Top);
                         X2 = new Point(Left, Bottom);
