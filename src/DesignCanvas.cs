@@ -1093,7 +1093,7 @@ namespace Rectangles
             FrontPanel.Size = Size;
 
             FrontPanel.MouseHover += (sender, e) => {
-                MyTooltip tp = new MyTooltip();
+                ToolTip tp = new ToolTip();
             };
 
         }

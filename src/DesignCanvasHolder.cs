@@ -69,7 +69,7 @@ namespace Rectangles
             {
                 // A new tooltip object is created on every hover over the bar and shows the bar's
                 // current value.
-                MyTooltip ToolTip1 = new MyTooltip();
+                ToolTip ToolTip1 = new ToolTip();
                 ToolTip1.SetToolTip(VScrBar, VScrBar.Value.ToString());
             };
             Holder.Controls.Add(VScrBar);
@@ -85,7 +85,7 @@ namespace Rectangles
             HScrBar.Value = 0;
             HScrBar.MouseHover += (sender, e) =>
             {
-                MyTooltip ToolTip2 = new MyTooltip();
+                ToolTip ToolTip2 = new ToolTip();
                 ToolTip2.SetToolTip(HScrBar, HScrBar.Value.ToString());
             };
             Holder.Controls.Add(HScrBar);

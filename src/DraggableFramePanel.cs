@@ -30,7 +30,7 @@ namespace Rectangles
             // ClckdBefore is always false here, so the tooltip is always attached.
             if (!ClckdBefore)
             {
-                MyTooltip myTip = new MyTooltip();
+                ToolTip myTip = new ToolTip();
                 myTip.SetToolTip(this, "Right M. Button");
             }
             this.MyBorderStyle = BorderStyle.None;

@@ -540,7 +540,7 @@ namespace Rectangles
             // the first left press.
             if (ClckdBefore == false)
             {
-                MyTooltip tp = new MyTooltip();
+                ToolTip tp = new ToolTip();
                 tp.SetToolTip(this, "For start use Right Mouse Button");
             }
 

@@ -74,10 +74,10 @@ namespace Rectangles {
         {
             if (!ClckdBefore) {
 
-                MyTooltip tltp = new MyTooltip();
+                ToolTip tltp = new ToolTip();
                 tltp.SetToolTip(this, "For start use Right Mouse Button");
             } else {
-                MyTooltip tltp = new MyTooltip();
+                ToolTip tltp = new ToolTip();
                 tltp.SetToolTip(this, "Right M. Button");
             }
             foreach (Control ctrl in this.Controls) {

@@ -173,7 +173,7 @@ namespace Rectangles
             {
                 if (System.Text.RegularExpressions.Regex.IsMatch(InputBox.Text,"[^0-9]"))
                 {
-                    MyTooltip ctt = new MyTooltip();
+                    ToolTip ctt = new ToolTip();
                     ctt.SetToolTip(this, "Please enter only numbers.");
                     // Every non-digit is removed, wherever it stands, and the digits stay.
                     InputBox.Text=System.Text.RegularExpressions.Regex.Replace(InputBox.Text, "[^0-9]", "");

@@ -93,7 +93,7 @@ namespace Rectangles
             this.ForeColor = Color.Yellow;
             if (!ClckdBefore)
             {
-                MyTooltip myTip = new MyTooltip();
+                ToolTip myTip = new ToolTip();
                 myTip.SetToolTip(this, "For context Menu use Right Mouse Button");
             }
             // Reads the last control added; the value is not used further.
