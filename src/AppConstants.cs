@@ -66,7 +66,7 @@ namespace Rectangles
         }
 
         /// <summary>
-        /// A 2D offset, set only by the constructor, as Move3dEventArgs without Z.
+        /// A 2D offset, set only by the constructor, as Move3d without Z.
         /// </summary>
         public struct MoveEventArgs
         {

@@ -583,7 +583,7 @@ namespace Rectangles
 		/// Records the target corners (current position plus the delta) and queues this box for
 		/// animation over moveDuration ticks.
 		/// </summary>
-		public void ReceiveMove(Move3dEventArgs e, int moveDuration = 100)
+		public void ReceiveMove(Move3d e, int moveDuration = 100)
 		{
 			
 			// The targets are fixed at the time of the call. Corner moves made before the
@@ -1149,35 +1149,6 @@ namespace Rectangles
 		public static	System.Windows.Forms.Timer Ticker = new System.Windows.Forms.Timer();
 	}
 	
-	/// <summary>
-	/// Carries a move offset along each axis. It is immutable once constructed.
-	/// </summary>
-	public struct Move3dEventArgs
-	{
-		private int deltaX;
-		private int deltaY;
-		private int deltaZ;
-		
-		public int DeltaX
-		{
-			get{return deltaX;}
-		}
-		public int DeltaY
-		{
-			get{return deltaY;}
-		}
-		public int DeltaZ
-		{
-			get{return deltaZ;}
-		}
-		
-		public Move3dEventArgs(int moveX, int moveY, int moveZ)
-		{
-			deltaX = moveX;
-			deltaY = moveY;
-			deltaZ = moveZ;
-		}
-	}
 	public class FrontForm : Form
 	{
 		public FrontForm()

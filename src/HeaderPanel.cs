@@ -1224,7 +1224,7 @@ namespace Rectangles
                     if (SelectedCuboid == null) { MessageBox.Show("Prosím, označte jeden kvádr. (Please, select one rectangle)"); }
                     else
                     {
-                        Move3dEventArgs mvx = new Move3dEventArgs((int)UsrMoveX.UsrVal, (int)UsrMoveY.UsrVal, (int)UsrMoveZ.UsrVal);
+                        Move3d mvx = new Move3d((int)UsrMoveX.UsrVal, (int)UsrMoveY.UsrVal, (int)UsrMoveZ.UsrVal);
 
                         SelectedCuboid.ReceiveMove(mvx, 100);
                     }
@@ -1482,7 +1482,7 @@ slct.Size;
         public void MyKvadrCreator()
         {
             Kvadr kvdr;
-            Move3dEventArgs mve;
+            Move3d mve;
 
             // The default is used only when all six boxes are below 1, which covers empty or zero
             // input. A single positive value makes all six be taken literally.
@@ -1506,7 +1506,7 @@ slct.Size;
             kvdr = new Kvadr(Inpt[0], Inpt[1], Inpt[2], Inpt[3], Inpt[4], Inpt[5]);
             kvdr.RndClr();
             MyParent.DsgVrt.DsgHrz.DsgCore.ClntDrwerer.Axis = "Rslt3D"; AppState.Canvas.Kvadry.Add(kvdr);
-            AppState.Canvas.Refresh(); mve = new Move3dEventArgs(20, 20, 20); kvdr.ReceiveMove(mve, 100);
+            AppState.Canvas.Refresh(); mve = new Move3d(20, 20, 20); kvdr.ReceiveMove(mve, 100);
             AppState.Ticker.Tick += delegate (Object senderm, EventArgs m) { };
         }
         /// <summary>

@@ -425,7 +425,7 @@ namespace Rectangles
                                                             pn6.UsrVal);
                             // The move and the ReceiveMove call both use 100, which is the same
                             // value as the 100 percent base the zoom uses.
-                            Move3dEventArgs ev = new Move3dEventArgs(100, 0, 0);
+                            Move3d ev = new Move3d(100, 0, 0);
                             myReceiver.ReceiveMove(ev, 100);
                             
                             
