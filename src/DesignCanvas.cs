@@ -33,7 +33,6 @@ namespace Rectangles
         public List<Point> KvadrPointsCnvrted = new List<Point>();
 
         
-        Point mdFrameLoc;
         //Edge selection
         public Point TopLeftCorner,BottomLeftCorner,TopRightCorner,BottomRightCorner;
 
@@ -1173,8 +1172,6 @@ namespace Rectangles
             {
                 foreach (System.Drawing.Rectangle intrsct in AppConstants.RcIntersect)
                 {
-                    System.Drawing.Rectangle rc = new System.Drawing.Rectangle(
-                        intrsct.Left, intrsct.Top, intrsct.Width, intrsct.Height);
                     //Edge points intrsct;
                     TopLeftCorner = new Point(intrsct.Left, intrsct.Top);
                     TopRightCorner = new Point(intrsct.Right, intrsct.Top);
@@ -2342,14 +2339,6 @@ namespace Rectangles
 
             int CrssStrSz = 20;
 
-            Random Rnd = new Random();
-            Color MyClr;
-            int r = Rnd.Next(50, 255);
-            int g = Rnd.Next(0, 255);
-            int b = Rnd.Next(25, 255);
-
-            MyClr = Color.FromArgb(r, g, b);
-
             Pen CrssPen = new Pen(ForeColor, 2F);
 
             Point CrssLoc = new Point(15, 15);
@@ -2430,18 +2419,9 @@ namespace Rectangles
         {
             GraphicsContainer olContainer = G.BeginContainer();
 
-            int frmWidth = Width;
             // The axis length follows the free screen height from AppConstants.ScreeLftOver, not
             // the 6000 px panel height.
             int cnvsHght = AppConstants.ScreeLftOver.Height-30;
-
-            Random Rnd = new Random();
-            Color MyClr;
-            int r = Rnd.Next(50, 255);
-            int g = Rnd.Next(0, 255);
-            int b = Rnd.Next(25, 255);
-
-            MyClr = Color.FromArgb(r, g, b);
 
             Pen PolPen = new Pen(ForeColor, 2F);
             OriginPoint = new Point(30, 0);
@@ -2492,15 +2472,6 @@ namespace Rectangles
             GraphicsContainer olContainer = G.BeginContainer();
 
             int frmWidth = Width;
-            int cnvsHght = AppConstants.ScreeLftOver.Height - 60;
-
-            Random Rnd = new Random();
-            Color MyClr;
-            int r = Rnd.Next(50, 255);
-            int g = Rnd.Next(0, 255);
-            int b = Rnd.Next(25, 255);
-
-            MyClr = Color.FromArgb(r, g, b);
 
             Pen PolPen = new Pen(ForeColor, 2F);
             OriginPoint = new Point(0, 0);
@@ -2545,9 +2516,6 @@ namespace Rectangles
         public void RsltDraw2D(Graphics G)
         {
             GraphicsContainer olContainer = G.BeginContainer();
-
-            int formWidht = Width;
-            int cnvrsHeight = AppConstants.ScreeLftOver.Height;
 
             Pen myPen = new Pen(ForeColor, 5f);
             OriginPoint = new Point(0, 0);
@@ -3244,9 +3212,6 @@ namespace Rectangles
         {
             GraphicsContainer olContainer = G.BeginContainer();
 
-            int frmWidth = Width;
-            int cnvsHght = AppConstants.ScreeLftOver.Height;
-
             Pen fstPen = new Pen(Color.Red, 2f);
 
             Pen secndPen = new Pen(ForeColor, 3f);
@@ -3414,7 +3379,6 @@ namespace Rectangles
                     }
                 }
 
-                SizeF s2 = G.MeasureString("+", myFont);
 
 
 

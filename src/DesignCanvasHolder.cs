@@ -14,7 +14,6 @@ namespace Rectangles
         public Panel ForePanel = new Panel();
         public Panel MyScrollerAutomatic = new Panel();
         public Point OriginPoint = new Point();
-        private Point mouseDownLoc;
         public Color BackdropColor = Color.FromArgb(32, 178, 170);
         public Color ClrInver;
         public Color DsgnFrColor;
@@ -23,8 +22,6 @@ namespace Rectangles
         public int Zoom { get { return zoomSet; } set { zoomSet = value; } }
         private int zoomSet = 100;
         public bool FrLocked = false;
-        private Point mdFrameLoc = new Point();
-        private bool frameMoving = false;
 
         public DesignCanvasHolder(string axisKind)
         {
@@ -241,10 +238,7 @@ namespace Rectangles
             var Gstate = G.BeginContainer();
 
             int sX = 20;
-            int sY = 20;
             int sZ = 20;
-            Random rnd = new Random();
-            Color clr = Color.FromArgb(rnd.Next(50, 255), rnd.Next(0, 255), rnd.Next(25, 255));
             Pen pn = new Pen(ForeColor, 2);
             Point loc = new Point(15, 15);
 
@@ -291,10 +285,7 @@ namespace Rectangles
         {
             var Gstate = G.BeginContainer();
 
-            int w = (int)Width;
-            int n = (int)AppConstants.ScreeLftOver.Height - 30;
-            Random rnd = new Random();
-            Color clr = Color.FromArgb(rnd.Next(50, 255), rnd.Next(0, 255), rnd.Next(25, 255));
+            int n = AppConstants.ScreeLftOver.Height - 30;
             Pen pn = new Pen(ForeColor, 2);
             OriginPoint = new Point(30, 0);
 
@@ -330,10 +321,7 @@ namespace Rectangles
         {
             var Gstate = G.BeginContainer();
 
-            int n = (int)Width;
-            int l = (int)AppConstants.ScreeLftOver.Height - 60;
-            Random rnd = new Random();
-            Color clr = Color.FromArgb(rnd.Next(50, 255), rnd.Next(0, 255), rnd.Next(25, 255));
+            int n = Width;
             Pen pn = new Pen(ForeColor, 2);
             OriginPoint = new Point(0, 0);
 
@@ -366,9 +354,6 @@ namespace Rectangles
         {
             var Gstate = G.BeginContainer();
 
-            int n = (int)Width;
-            int l = (int)AppConstants.ScreeLftOver.Height;
-            Pen pn = new Pen(ForeColor, 5);
             OriginPoint = new Point(0, 0);
 
             G.ScaleTransform(1f, -1f);
@@ -385,7 +370,6 @@ namespace Rectangles
             var Gstate = G.BeginContainer();
 
             int sX = 55;
-            int sY = 55;
             int sZ = 55;
             Random rnd = new Random();
             Color clr = Color.FromArgb(rnd.Next(50, 255), rnd.Next(0, 255), rnd.Next(25, 255));
@@ -503,12 +487,6 @@ namespace Rectangles
             Location = new Point(newLocationX, newLocationY);
             // Location is set before Size, so the clamps above use the size from before the zoom.
             Size = new Size(Width * NewZoom / OldZoom, Height * NewZoom / OldZoom);
-            if (Controls.Count > 0)
-            {
-                foreach (Control f in Controls)
-                {
-                }
-            }
         }//ZoomAtPoint
     }
 }

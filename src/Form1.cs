@@ -45,10 +45,6 @@ namespace Rectangles
         public FrontForm DrCntForm = new FrontForm();
         public DsgnInsVrtc DsgVrt = new DsgnInsVrtc();
 
-        // Set up Zoom %
-        private static int maxZoom = 600;
-        private static int minZoom = 40;
-
         // Set up rules for drawing rectangles and to store some value
         public static bool DrwRec = false;
         public int YXmySpace = 0;
@@ -607,7 +603,6 @@ namespace Rectangles
             {
                 foreach (Rectangle a in AppConstants.RcIntersect)
                 {
-                    Rectangle drwRec = new Rectangle(a.Left, a.Top, a.Width, a.Height);
 
 
                     X1 = new Point(a.Left, a.Top);
@@ -970,7 +965,6 @@ namespace Rectangles
             {
                 foreach (Rectangle a in AppConstants.RcIntersect)
                 {
-                    Rectangle drwRec = new Rectangle(a.Left, a.Top, a.Width, a.Height);
 
 
                     X1 = new Point(a.Left, a.Top);
@@ -1262,7 +1256,6 @@ namespace Rectangles
 
             // A release within 10 px of the press on both axes counts as a click. A larger move
             // counts as the end of a selection drag.
-            Rectangle mouseDownRect = new Rectangle(mouseDownLoc.X - 10, mouseDownLoc.Y - 10, 20, 20);
             if (e.Location.X - 10 <= mouseDownLoc.X && e.Location.Y - 10 <= mouseDownLoc.Y && e.Location.X + 10 >= mouseDownLoc.X && e.Location.Y + 10 >= mouseDownLoc.Y)
             {
                 // nasledujici kod.
@@ -1360,9 +1353,6 @@ namespace Rectangles
 
 
             selection = new Rectangle(left, top, width, height);
-        }
-        private void RoundingAndTruncatingRectangles(PaintEventArgs e)
-        {
         }
         #endregion
     }

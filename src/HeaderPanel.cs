@@ -1224,7 +1224,7 @@ namespace Rectangles
                     if (SelectedCuboid == null) { MessageBox.Show("Prosím, označte jeden kvádr. (Please, select one rectangle)"); }
                     else
                     {
-                        Move3d mvx = new Move3d((int)UsrMoveX.UsrVal, (int)UsrMoveY.UsrVal, (int)UsrMoveZ.UsrVal);
+                        Move3d mvx = new Move3d(UsrMoveX.UsrVal, UsrMoveY.UsrVal, UsrMoveZ.UsrVal);
 
                         SelectedCuboid.ReceiveMove(mvx, 100);
                     }

@@ -31,7 +31,6 @@ namespace Rectangles
         public Form1 myParent;
 
         private Point mouseDownLoc;
-        private Point mdFrameLoc;
         private bool frameMoving;
 
         public MyVaLbl myValue;
@@ -81,7 +80,6 @@ namespace Rectangles
                 }
                 else
                 {
-                    mdFrameLoc = Location;
                     mouseDownLoc = e.Location;
                     if (e.Button == MouseButtons.Left)
                         frameMoving = true;

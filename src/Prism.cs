@@ -142,13 +142,10 @@ namespace Rectangles
                 PointX2 = new Point(ix1, iy1 + Input[4]); AppConstants.LftPolygonP.Add(PointX2); AppConstants.BttmPolygonP.Add(PointX2); AppConstants.FrntPolygonP.Add(PointX2);
 
                 AppConstants.Usr3DRect1 = new Rectangle(ix1, iy1, Input[3], Input[4]); AppConstants.My3DRcsColl.Add(AppConstants.Usr3DRect1);
-                int[] ixyzOne = new int[3] { Input[0], Input[1], Input[2] };
-                int[] ixyzTwo = new int[3] { Input[0], Input[1], Input[2] };
                 // SpawnLock flips Y to a bottom-up origin: the parent height minus the top minus
                 // the height. With a parent height of 400, iy1 = 40 and height 60, the result is
                 // 300.
                 SpawnLock = new Point(ix1, MyParent.Height - iy1 - Input[4]);
-                int[] whdPrsm = new int[3] { Input[3], Input[4], Input[5] - Input[2] };
                 // The back face uses integer division by FltZ for both Z and depth. With X = 10, Z
                 // = 20, depth = 30 and FltZ = 2, this gives 10 + 10 + 15 = 35. A depth of 31 gives
                 // the same result, because the half unit is dropped. This is a different scale
@@ -170,7 +167,6 @@ namespace Rectangles
                 VsblSides.Add(AppConstants.FrntPolygonP.ToArray()); InvsblSides.Add(AppConstants.LftPolygonP.ToArray());
                 VsblSides.Add(AppConstants.BttmPolygonP.ToArray()); InvsblSides.Add(AppConstants.BckPolygonP.ToArray());
 
-                Point my3DRcsDv = new Point(ix3, MyParent.Height - iy3 - Input[4]);
 
                 Position3D = new Point3D(Input[0], Input[1], Input[2]);
                 int[] loclPrsm3D = new int[3] { Input[0], Input[1], Input[2] };
@@ -215,7 +211,6 @@ namespace Rectangles
                     // array.
                     Prism Mx = new Prism(Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                     Mx.AttachToParent(MyParent); Mx.PrismColor = PrismColor; Mx.CreateMe();
-                    Move3d mV = new Move3d(4, 4, 4);
                     // Each slab pair cuts this box on one face plane of x. iR1 and iR2 cut at x's
                     // left X: with this X = 0, width 100 and x.X = 40, iR1 is 0 to 40 and iR2 is
                     // 40 to 100. Terms like Input[1] + Input[4] - Input[1] reduce to the full
@@ -250,7 +245,7 @@ namespace Rectangles
                             // through ReceiveMove. Mx becomes the remainder and takes VluesIso's
                             // back colour. Every CreateMe call is preceded by a Clear of the
                             // scratch lists, because CreateMe appends to them.
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Add(x); }
                         }
@@ -262,7 +257,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -274,7 +269,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -286,7 +281,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -298,7 +293,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -310,7 +305,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -370,7 +365,6 @@ namespace Rectangles
                     }
                     Prism Mx = new Prism(Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                     Mx.AttachToParent(MyParent); Mx.PrismColor = PrismColor; Mx.CreateMe();
-                    Move3d mV = new Move3d(4, 4, 4);
                     int[] iR1 = new int[6] { Input[0], Input[1], Input[2], xc.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR2 = new int[6] { xc.Input[0], Input[1], Input[2], Input[0] + Input[3] - xc.Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR3 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], xc.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
@@ -390,7 +384,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -402,7 +396,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -414,7 +408,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -426,7 +420,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -438,7 +432,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -450,7 +444,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -471,7 +465,6 @@ namespace Rectangles
                     {
                         Prism Mx1 = new Prism(cr.Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                         Mx1.AttachToParent(MyParent); Mx1.PrismColor = PrismColor; Mx1.CreateMe();
-                        Move3d mV = new Move3d(4, 4, 4);
                         // Every start and size here comes from cr.
                         int[] iR1 = new int[6] { cr.Input[0], cr.Input[1], cr.Input[2], cv.Input[0] - cr.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
                         int[] iR2 = new int[6] { cv.Input[0], cr.Input[1], cr.Input[2], cr.Input[0] + cr.Input[3] - cv.Input[0], cr.Input[1] + cr.Input[4] - cr.Input[1], cr.Input[2] + cr.Input[5] - cr.Input[2] };
@@ -494,7 +487,7 @@ namespace Rectangles
                             {
                                 Prism Mr2olx = new Prism(iR1);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -506,7 +499,7 @@ namespace Rectangles
                             {
                                 Prism Mr2olx = new Prism(iR3);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -518,7 +511,7 @@ namespace Rectangles
                             {
                                 Prism Mr2olx = new Prism(iR5);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -532,7 +525,7 @@ namespace Rectangles
                             {
                                 Prism Mr2olx = new Prism(iR11);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -544,7 +537,7 @@ namespace Rectangles
                             {
                                 Prism Mr2olx = new Prism(iR33);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -556,7 +549,7 @@ namespace Rectangles
                             {
                                 Prism Mr2olx = new Prism(iR55);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.RctSubs.Add(Mr2olx);
+                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -590,7 +583,6 @@ namespace Rectangles
                 {
                     Prism Mx = new Prism(Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                     Mx.AttachToParent(MyParent); Mx.PrismColor = PrismColor; Mx.CreateMe();
-                    Move3d mV = new Move3d(4, 4, 4);
                     int[] iR1 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR2 = new int[6] { x.Input[0], Input[1], Input[2], Input[0] + Input[3] - x.Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
                     int[] iR3 = new int[6] { Input[0], Input[1], Input[2], Input[0] + Input[3] - Input[0], x.Input[1] - Input[1], Input[2] + Input[5] - Input[2] };
@@ -610,7 +602,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Add(x); }
                         }
@@ -622,7 +614,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -634,7 +626,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -646,7 +638,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -658,7 +650,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -670,7 +662,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); Move3d mV2 = new Move3d(4, 4, 4); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -933,7 +925,6 @@ namespace Rectangles
                 // The full box is listed first and removed again when a box matches its Input
                 // array, so a box split against itself yields no whole copy.
                 AppConstants.RctSubs.Add(Mx);
-                Move3d mV = new Move3d(4, 4, 4);
                 foreach (Prism x in LclIntersectRecc)
                 {
                     int[] iR1 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
@@ -965,7 +956,7 @@ namespace Rectangles
                             // PdateMe rebuilds Input from Position3D, so Mx takes a new array.
                             // After that, the reference test against x.Input cannot match on this
                             // branch.
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -981,7 +972,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1000,7 +991,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1016,7 +1007,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1032,7 +1023,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1052,7 +1043,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1098,11 +1089,7 @@ namespace Rectangles
                             if (!(maxW3 > minW3)) maW3 = true;
                             if (maW1 & maW2 & maW3)
                             {
-                                // xOtt, yOtt and zOtt are the union's low corner; xxOtt, yyOtt and
-                                // zzOtt are its high corner.
-                                int xOtt = xc.Input[0] < Mxx.Input[0] ? xc.Input[0] : Mxx.Input[0];
-                                int yOtt = xc.Input[1] < Mxx.Input[1] ? xc.Input[1] : Mxx.Input[1];
-                                int zOtt = xc.Input[2] < Mxx.Input[2] ? xc.Input[2] : Mxx.Input[2];
+                                // xxOtt, yyOtt and zzOtt are the union's high corner.
                                 int xxOtt = xc.Input[0] + xc.Input[3] > Mxx.Input[0] + Mxx.Input[3] ? xc.Input[0] + xc.Input[3] : Mxx.Input[0] + Mxx.Input[3];
                                 int yyOtt = xc.Input[1] + xc.Input[4] > Mxx.Input[1] + Mxx.Input[4] ? xc.Input[1] + xc.Input[4] : Mxx.Input[1] + Mxx.Input[4];
                                 int zzOtt = xc.Input[2] + xc.Input[5] > Mxx.Input[2] + Mxx.Input[5] ? xc.Input[2] + xc.Input[5] : Mxx.Input[2] + Mxx.Input[5];
@@ -1163,7 +1150,6 @@ namespace Rectangles
                 Prism Mx = new Prism(Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                 Mx.AttachToParent(MyParent); Mx.CreateMe(); Mx.PrismColor = PrismColor;
                 AppConstants.RctSubs.Add(Mx);
-                Move3d mV = new Move3d(4, 4, 4);
                 foreach (Prism x in LclIntersectRecc)
                 {
                     int[] iR1 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
@@ -1190,7 +1176,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1206,7 +1192,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1223,7 +1209,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1239,7 +1225,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1255,7 +1241,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1275,7 +1261,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1317,9 +1303,6 @@ namespace Rectangles
                             if (!(maxW3 > minW3)) maW3 = true;
                             if (maW1 & maW2 & maW3)
                             {
-                                int xOtt = xc.Input[0] < Mxx.Input[0] ? xc.Input[0] : Mxx.Input[0];
-                                int yOtt = xc.Input[1] < Mxx.Input[1] ? xc.Input[1] : Mxx.Input[1];
-                                int zOtt = xc.Input[2] < Mxx.Input[2] ? xc.Input[2] : Mxx.Input[2];
                                 int xxOtt = xc.Input[0] + xc.Input[3] > Mxx.Input[0] + Mxx.Input[3] ? xc.Input[0] + xc.Input[3] : Mxx.Input[0] + Mxx.Input[3];
                                 int yyOtt = xc.Input[1] + xc.Input[4] > Mxx.Input[1] + Mxx.Input[4] ? xc.Input[1] + xc.Input[4] : Mxx.Input[1] + Mxx.Input[4];
                                 int zzOtt = xc.Input[2] + xc.Input[5] > Mxx.Input[2] + Mxx.Input[5] ? xc.Input[2] + xc.Input[5] : Mxx.Input[2] + Mxx.Input[5];
@@ -1371,7 +1354,6 @@ namespace Rectangles
                 Prism Mx = new Prism(Input); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                 Mx.AttachToParent(MyParent); Mx.CreateMe(); Mx.PrismColor = PrismColor;
                 AppConstants.RctSubs.Add(Mx);
-                Move3d mV = new Move3d(4, 4, 4);
                 foreach (Prism x in LclIntersectRecc)
                 {
                     int[] iR1 = new int[6] { Input[0], Input[1], Input[2], x.Input[0] - Input[0], Input[1] + Input[4] - Input[1], Input[2] + Input[5] - Input[2] };
@@ -1398,7 +1380,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1414,7 +1396,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1431,7 +1413,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1447,7 +1429,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1463,7 +1445,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1483,7 +1465,7 @@ namespace Rectangles
                         {
                             Prism Mr2olx = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe(); Move3d mV2 = new Move3d(4, 4, 4);
+                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
                             AppConstants.RctSubs.Add(Mr2olx);
                             if (x.Input == Mx.Input)
                             {
@@ -1525,8 +1507,6 @@ namespace Rectangles
                             if (!(maxW3 > minW3)) maW3 = true;
                             if (maW1 & maW2 & maW3)
                             {
-                                int xOtt = xc.Input[0] < Mxx.Input[0] ? xc.Input[0] : Mxx.Input[0];
-                                int yOtt = xc.Input[1] < Mxx.Input[1] ? xc.Input[1] : Mxx.Input[1];
                                 int zOtt = xc.Input[2] < Mxx.Input[2] ? xc.Input[2] : Mxx.Input[2];
                                 int xxOtt = xc.Input[0] + xc.Input[3] > Mxx.Input[0] + Mxx.Input[3] ? xc.Input[0] + xc.Input[3] : Mxx.Input[0] + Mxx.Input[3];
                                 int yyOtt = xc.Input[1] + xc.Input[4] > Mxx.Input[1] + Mxx.Input[4] ? xc.Input[1] + xc.Input[4] : Mxx.Input[1] + Mxx.Input[4];
@@ -1665,7 +1645,6 @@ namespace Rectangles
                 PointX2 = new Point(tX_Xangl, tY_Yangl + Input[4]); AppConstants.LftPolygonP.Add(PointX2); AppConstants.BttmPolygonP.Add(PointX2); AppConstants.FrntPolygonP.Add(PointX2);
 
                 int tX_Xzadek, tY_Yzadek;
-                int[] Inpt1 = new int[3] { Position3D.X, Position3D.Y, Position3D.Z }, Inpt2 = new int[3] { Input[3], Input[4], Input[5] - Position3D.Z };
                 tX_Xzadek = Position3D.X + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ; tY_Yzadek = Position3D.Y + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ;
                 PointX4 = new Point(tX_Xzadek, tY_Yzadek + Input[4]); AppConstants.LftPolygonP.Add(PointX4); AppConstants.BttmPolygonP.Add(PointX4); AppConstants.BckPolygonP.Add(PointX4);
                 PointX3 = new Point(tX_Xzadek, tY_Yzadek); AppConstants.LftPolygonP.Add(PointX3); AppConstants.BckPolygonP.Add(PointX3);
@@ -1711,7 +1690,6 @@ namespace Rectangles
                 PointX2 = new Point(tX_Xangl, tY_Yangl + Input[4]); AppConstants.LftPolygonP.Add(PointX2); AppConstants.BttmPolygonP.Add(PointX2); AppConstants.FrntPolygonP.Add(PointX2);
 
                 int tX_Xzadek, tY_Yzadek;
-                int[] Inpt1 = new int[3] { Position3D.X, Position3D.Y, Position3D.Z }, Inpt2 = new int[3] { Input[3], Input[4], Input[5] - Position3D.Z };
                 tX_Xzadek = Position3D.X + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ; tY_Yzadek = Position3D.Y + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ;
                 PointX4 = new Point(tX_Xzadek, tY_Yzadek + Input[4]); AppConstants.LftPolygonP.Add(PointX4); AppConstants.BttmPolygonP.Add(PointX4); AppConstants.BckPolygonP.Add(PointX4);
                 PointX3 = new Point(tX_Xzadek, tY_Yzadek); AppConstants.LftPolygonP.Add(PointX3); AppConstants.BckPolygonP.Add(PointX3);
@@ -1760,7 +1738,6 @@ namespace Rectangles
                 PointX2 = new Point(tX_Xangl, tY_Yangl + Input[4]); AppConstants.LftPolygonP.Add(PointX2); AppConstants.BttmPolygonP.Add(PointX2); AppConstants.FrntPolygonP.Add(PointX2);
 
                 int tX_Xzadek, tY_Yzadek;
-                int[] Inpt1 = new int[3] { Position3D.X, Position3D.Y, Position3D.Z }, Inpt2 = new int[3] { Input[3], Input[4], Input[5] - Position3D.Z };
                 tX_Xzadek = Position3D.X + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ; tY_Yzadek = Position3D.Y + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ;
                 PointX4 = new Point(tX_Xzadek, tY_Yzadek + Input[4]); AppConstants.LftPolygonP.Add(PointX4); AppConstants.BttmPolygonP.Add(PointX4); AppConstants.BckPolygonP.Add(PointX4);
                 PointX3 = new Point(tX_Xzadek, tY_Yzadek); AppConstants.LftPolygonP.Add(PointX3); AppConstants.BckPolygonP.Add(PointX3);
@@ -1801,7 +1778,6 @@ namespace Rectangles
                 PointX2 = new Point(tX_Xangl, tY_Yangl + Input[4]); AppConstants.LftPolygonP.Add(PointX2); AppConstants.BttmPolygonP.Add(PointX2); AppConstants.FrntPolygonP.Add(PointX2);
 
                 int tX_Xzadek, tY_Yzadek;
-                int[] Inpt1 = new int[3] { Position3D.X, Position3D.Y, Position3D.Z }, Inpt2 = new int[3] { Input[3], Input[4], Input[5] - Position3D.Z };
                 tX_Xzadek = Position3D.X + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ; tY_Yzadek = Position3D.Y + Position3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ;
                 PointX4 = new Point(tX_Xzadek, tY_Yzadek + Input[4]); AppConstants.LftPolygonP.Add(PointX4); AppConstants.BttmPolygonP.Add(PointX4); AppConstants.BckPolygonP.Add(PointX4);
                 PointX3 = new Point(tX_Xzadek, tY_Yzadek); AppConstants.LftPolygonP.Add(PointX3); AppConstants.BckPolygonP.Add(PointX3);
@@ -1863,7 +1839,6 @@ namespace Rectangles
 
 
             int iL2, iT2;
-            int[] Inpt1 = new int[3] { StartPosition3D.X, StartPosition3D.Y, StartPosition3D.Z }, Inpt2 = new int[3] { Input[3], Input[4], Input[5] - StartPosition3D.Z };
             iL2 = StartPosition3D.X + StartPosition3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ; iT2 = StartPosition3D.Y + StartPosition3D.Z / AppConstants.FltZ + Input[5] / AppConstants.FltZ;
             PointX4 = new Point(iL2, iT2 + Input[4]); AppConstants.LftPolygonP.Add(PointX4); AppConstants.BttmPolygonP.Add(PointX4); AppConstants.BckPolygonP.Add(PointX4);
             PointX3 = new Point(iL2, iT2); AppConstants.LftPolygonP.Add(PointX3); AppConstants.BckPolygonP.Add(PointX3);

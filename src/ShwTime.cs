@@ -96,8 +96,6 @@ namespace Rectangles
                 ToolTip myTip = new ToolTip();
                 myTip.SetToolTip(this, "For context Menu use Right Mouse Button");
             }
-            // Reads the last control added; the value is not used further.
-            Control p = this.Controls[this.Controls.Count - 1];//Poslední přidaný prvek
         }//AppDesing
 
 

@@ -26,7 +26,6 @@ namespace Rectangles
 
         public string Class;
         Point mouseDownLoc;
-        Point mdFrameLoc;
         bool usePanMoving;
         public System.Windows.Forms.PictureBox ResultPictureBox = new System.Windows.Forms.PictureBox();
         public List<string> CsFiles = new List<string>();
@@ -68,7 +67,6 @@ namespace Rectangles
             MouseDown += delegate (System.Object sender, MouseEventArgs e)
             {
                 mouseDownLoc = e.Location;
-                mdFrameLoc = Location;
                 if (e.Button == MouseButtons.Left) usePanMoving = true;
                 // A panel takes no focus by itself; the PrintScreen key below needs it.
                 Focus();
