@@ -492,8 +492,6 @@ namespace Rectangles
                             foreach (Prism f in AppConstants.Sbs)//drawing
                             {
                                 GraphicsContainer LOWER = e.Graphics.BeginContainer();
-                                int formWidht = Width;
-                                int cnvrsHeight = AppConstants.ScreeLftOver.Height;
                                 Pen myPen = new Pen(Color.Red, 2f);
                                 Pen myForePen = new Pen(this.ForeColor, 3f);
                                 myForePen.DashPattern = new float[] { 4f, 2f, 1f, 3f };
@@ -572,8 +570,6 @@ namespace Rectangles
 
                                 GraphicsContainer LOWER = e.Graphics.BeginContainer();
 
-                                int formWidht = Width;
-                                int cnvrsHeight = AppConstants.ScreeLftOver.Height;
 
 
 
@@ -592,12 +588,10 @@ namespace Rectangles
                                 {
                                     // Each 3D result method sets ShowTestDrawing and
                                     // RenderRequested to false when it finds an overlap.
-                                    Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                                     foreach (Point[] sd in f.VsblSides)
                                     {
                                         e.Graphics.FillPolygon(new SolidBrush(Color.FromArgb(60, f.PrismColor)), sd);
-                                        SizeF s1 = e.Graphics.MeasureString("+", myFont);
                                     }
 
                                     myPen.Color = f.PrismColor;
@@ -911,8 +905,6 @@ namespace Rectangles
                                     GraphicsContainer LOWER = e.Graphics.BeginContainer();
 
 
-                                    int formWidht = Width;
-                                    int cnvrsHeight = AppConstants.ScreeLftOver.Height;
 
 
 
@@ -930,12 +922,10 @@ namespace Rectangles
 
                                     foreach (Prism prsm in AppConstants.MPrisms)
                                     {
-                                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                                         foreach (Point[] sd in prsm.VsblSides)
                                         {
                                             e.Graphics.FillPolygon(new SolidBrush(Color.FromArgb(60, prsm.PrismColor)), sd);
-                                            SizeF s1 = e.Graphics.MeasureString("+", myFont);
                                         }
 
                                         myPen.Color = prsm.PrismColor;
@@ -1015,8 +1005,6 @@ namespace Rectangles
                         break;
 
                     case MouseButtons.Right:
-                        Point MyMouseUpLoc = new Point(e.Location.X, e.Location.Y);
-                        
                         // Either popup may already be disposed or null. Any exception is ignored,
                         // so the right click still completes.
                         try { AppConstants.justTwo.Dispose(); } catch (Exception) { }
@@ -1544,8 +1532,6 @@ namespace Rectangles
             {
                 foreach (System.Drawing.Rectangle intrsct in AppConstants.RcIntersect)
                 {
-                    System.Drawing.Rectangle rc = new System.Drawing.Rectangle(
-                        intrsct.Left, intrsct.Top, intrsct.Width, intrsct.Height);
                     TopLeftCorner = new Point(intrsct.Left, intrsct.Top);
                     TopRightCorner = new Point(intrsct.Right, intrsct.Top);
                     BottomLeftCorner = new Point(intrsct.Left, intrsct.Bottom);
@@ -2548,8 +2534,6 @@ namespace Rectangles
         {
             GraphicsContainer olContainer = G.BeginContainer();
 
-            int formWidht = Width;
-            int cnvrsHeight = AppConstants.ScreeLftOver.Height;
 
             Pen myPen = new Pen(Color.Red, 5f);
             Pen myForePen = new Pen(ForeColor, 5f);
@@ -2649,12 +2633,10 @@ namespace Rectangles
 
                     if (f.IsSelected)
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -2671,7 +2653,6 @@ namespace Rectangles
                     }
                     else
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -2716,12 +2697,10 @@ namespace Rectangles
 
                     if (f.IsSelected)
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -2738,7 +2717,6 @@ namespace Rectangles
                     }
                     else
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -2782,12 +2760,10 @@ namespace Rectangles
 
                     if (f.IsSelected)
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -2804,7 +2780,6 @@ namespace Rectangles
                     }
                     else
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -2862,12 +2837,10 @@ namespace Rectangles
 
                     if (f.IsSelected)
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -2884,7 +2857,6 @@ namespace Rectangles
                     }
                     else
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -2939,12 +2911,10 @@ namespace Rectangles
 
                     if (f.IsSelected)
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -2961,7 +2931,6 @@ namespace Rectangles
                     }
                     else
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -3011,12 +2980,10 @@ namespace Rectangles
 
                     if (f.IsSelected)
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -3033,7 +3000,6 @@ namespace Rectangles
                     }
                     else
                     {
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -3084,12 +3050,10 @@ namespace Rectangles
                     if (f.IsSelected)
                     {
 
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(90, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
 
@@ -3109,7 +3073,6 @@ namespace Rectangles
                     else
                     {
 
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
@@ -3131,7 +3094,6 @@ namespace Rectangles
                 }
 
 
-                SizeF s2 = G.MeasureString("+", myFont);
 
 
                 G.EndContainer(UPPER);
@@ -3149,12 +3111,10 @@ namespace Rectangles
                     if (f.IsSelected)
                     {
 
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(111, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
                         }
 
                         myPen.Color = f.PrismColor;
@@ -3168,12 +3128,10 @@ namespace Rectangles
                     else
                     {
 
-                        Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                         foreach (Point[] sd in f.VsblSides)
                         {
                             G.FillPolygon(new SolidBrush(Color.FromArgb(60, f.PrismColor)), sd);
-                            SizeF s1 = G.MeasureString("+", myFont);
 
 
 
@@ -3194,7 +3152,6 @@ namespace Rectangles
                 }
 
 
-                SizeF slz1 = G.MeasureString("+", myFont);
 
 
                 G.EndContainer(LOWER);
@@ -3229,12 +3186,10 @@ namespace Rectangles
 
                 foreach (Prism f in AppConstants.MPrisms)
                 {
-                    Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                     foreach (Point[] sd in f.VsblSides)
                     {
                         G.FillPolygon(new SolidBrush(Color.FromArgb(60, f.PrismColor)), sd);
-                        SizeF s1 = G.MeasureString("+", myFont);
                     }
 
                     fstPen.Color = f.PrismColor;
@@ -3256,7 +3211,6 @@ namespace Rectangles
 
                     foreach (Point[] sd in f.VsblSides)
                     {
-                        SizeF s1 = G.MeasureString("+", myFont);
                         G.FillPolygon(new SolidBrush(Color.FromArgb(100, f.PrismColor)), sd);
 
                     }
@@ -3358,12 +3312,10 @@ namespace Rectangles
 
                 foreach (Prism f in AppConstants.MPrisms)
                 {
-                    Rectangle[] MyGbts = AppConstants.My3DRcsColl.ToArray();
 
                     foreach (Point[] sd in f.VsblSides)
                     {
                         G.FillPolygon(new SolidBrush(Color.FromArgb(60, f.PrismColor)), sd);
-                        SizeF s1 = G.MeasureString("+", myFont);
                     }
 
                     fstPen.Color = f.PrismColor;

@@ -49,7 +49,6 @@ namespace Rectangles
             MyClrInvrt(BackdropColor);
 
             DsgnFrColor = ForeColor;
-            Font fontTester = new Font("Cambria", 14, FontStyle.Bold);
 
             VScrBar.Dock = DockStyle.Right;
             VScrBar.Maximum = 100;

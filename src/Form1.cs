@@ -184,26 +184,16 @@ namespace Rectangles
                 scIntrBackground.Paint += (object sender, PaintEventArgs e) =>
                 {
                     GraphicsContainer gs = e.Graphics.BeginContainer();
-                    int wdth = Width;
-                    int hgth = AppConstants.ScreeLftOver.Height;
-                    Pen drwrVsbl = new Pen(Color.DarkOrchid, 7);
-                    Pen drwrInvVsbl = new Pen(ForeColor, 3);
-                    drwrInvVsbl.DashPattern = new float[] { 4, 2, 1, 3 };
                     SpwLc = new Point(0, 0);
                     //-Canvas
                     e.Graphics.ScaleTransform(1, -1);
                     e.Graphics.TranslateTransform(0, 0 - Height);
-                    Rectangle tstRc = new Rectangle();
-                    tstRc.Height = scIntrBackground.Height;
-                    tstRc.Width = scIntrBackground.Width;
                     e.Graphics.EndContainer(gs);
 
 
                     foreach (Prism k in AppConstants.PrsmsIntroscreen)
                     {
                         GraphicsContainer gss = e.Graphics.BeginContainer();
-                        int wdthh = Width;
-                        int hgthh = AppConstants.ScreeLftOver.Height;
                         Pen drwrVsblp = new Pen(Color.Red, 2);
                         Pen drwrBkVsblp = new Pen(ForeColor, 3);
                         drwrBkVsblp.DashPattern = new float[] { 4, 2, 1, 3 };
@@ -319,7 +309,7 @@ namespace Rectangles
                             return;
                         }
                         // Try to create the directory.
-                        DirectoryInfo di = Directory.CreateDirectory(DirMyData);
+                        Directory.CreateDirectory(DirMyData);
                     }
                     catch (Exception e2)
                     {
@@ -443,13 +433,6 @@ namespace Rectangles
             MyClrInvrt(ClrdBck);
             DsgnFrColor = ForeColor;
 
-            //  OffSet from Origins
-            Point oriPoint = new Point(ClientSize.Width / 80, ClientSize.Height / 80);
-            Size oriSize = new Size(75, 45);
-
-            int fontY = 21;
-            Font myFnt = new Font("Cambria", fontY, FontStyle.Bold);
-
             // -------------- TOP PANEL FOR BOTTOM SHELF---------------- //
             AppState.Header = new HeaderPanel(this);
             AppState.Header.Location = new Point(0, 0);
@@ -545,8 +528,6 @@ namespace Rectangles
                 BackColor = Color.Black;
                 ForeColor = Color.Yellow;
             }
-            Control lssCntr = Controls[Controls.Count - 1];
-
 
         }
 

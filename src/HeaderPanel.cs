@@ -138,7 +138,6 @@ namespace Rectangles
                         {
                             try
                             {
-                                int[] Rect2D = new int[4] { Value0Box.UsrVal, Value1Box.UsrVal, Value3Box.UsrVal, Value4Box.UsrVal };
                                 // The rectangle goes into My2DRcsColl before the marker control is
                                 // created. The union, intersection and difference buttons work
                                 // from that collection.
@@ -1186,9 +1185,6 @@ namespace Rectangles
                     if (SelectedPrism == null) { MessageBox.Show("Prosím, označte jeden kvádrPrsm. (Please, select one rectangle)"); }
                     else
                     {
-                        int[] oi = new int[] { SelectedPrism.Input[0] + (int)UpDownMoveX.Value, SelectedPrism.Input[1] + (int)UpDownMoveY.Value, SelectedPrism.Input[2] + (int)UpDownMoveZ.Value,
-                        SelectedPrism.Input[3],SelectedPrism.Input[4],SelectedPrism.Input[5]};
-
                         Move3d inp = new Move3d((int)UpDownMoveX.Value, (int)UpDownMoveY.Value, (int)UpDownMoveZ.Value);
                         SelectedPrism.ReceiveMove(inp, 43);
                         // At 33 ms per tick, the animation runs at about 30 steps per second.

@@ -153,7 +153,6 @@ namespace Rectangles
                         {
                         }
                         
-                        Point menuLoc = new Point(e.Location.X, e.Location.Y);
                         // The menu places itself at the click point and adds itself to this panel,
                         // so it moves with the panel's coordinates.
                         justAll = new UsePanContextMenu(e.Location, this);
