@@ -239,13 +239,13 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR1);
+                            Prism OuterSlab = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                             // The outer slab keeps this box's colour and is nudged by (4, 4, 4)
                             // through ReceiveMove. Mx becomes the remainder and takes VluesIso's
                             // back colour. Every CreateMe call is preceded by a Clear of the
                             // scratch lists, because CreateMe appends to them.
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Add(x); }
                         }
@@ -255,9 +255,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR3);
+                            Prism OuterSlab = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -267,9 +267,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR5);
+                            Prism OuterSlab = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -279,9 +279,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR11);
+                            Prism OuterSlab = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -291,9 +291,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR33);
+                            Prism OuterSlab = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -303,9 +303,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR55);
+                            Prism OuterSlab = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -382,9 +382,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR1);
+                            Prism OuterSlab = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -394,9 +394,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR3);
+                            Prism OuterSlab = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -406,9 +406,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR5);
+                            Prism OuterSlab = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -418,9 +418,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR11);
+                            Prism OuterSlab = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -430,9 +430,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR33);
+                            Prism OuterSlab = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -442,9 +442,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR55);
+                            Prism OuterSlab = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                             if (xc.Input == Mx.Input) { XoringDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(xc); }
                         }
@@ -485,9 +485,9 @@ namespace Rectangles
                         {
                             try
                             {
-                                Prism Mr2olx = new Prism(iR1);
+                                Prism OuterSlab = new Prism(iR1);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                                OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx1.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -497,9 +497,9 @@ namespace Rectangles
                         {
                             try
                             {
-                                Prism Mr2olx = new Prism(iR3);
+                                Prism OuterSlab = new Prism(iR3);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                                OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx1 = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -509,9 +509,9 @@ namespace Rectangles
                         {
                             try
                             {
-                                Prism Mr2olx = new Prism(iR5);
+                                Prism OuterSlab = new Prism(iR5);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                                OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx1 = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -523,9 +523,9 @@ namespace Rectangles
                         {
                             try
                             {
-                                Prism Mr2olx = new Prism(iR11);
+                                Prism OuterSlab = new Prism(iR11);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                                OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx1 = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -535,9 +535,9 @@ namespace Rectangles
                         {
                             try
                             {
-                                Prism Mr2olx = new Prism(iR33);
+                                Prism OuterSlab = new Prism(iR33);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                                OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx1 = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -547,9 +547,9 @@ namespace Rectangles
                         {
                             try
                             {
-                                Prism Mr2olx = new Prism(iR55);
+                                Prism OuterSlab = new Prism(iR55);
                                 AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                                Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx1 = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(Mr2olx);
+                                OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx1 = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx1.AttachToParent(MyParent); Mx1.PrismColor = AppConstants.VluesIso.BackColor; Mx1.CreateMe(); AppConstants.RctSubs.Add(OuterSlab);
                                 if (cv.Input == Mx1.Input) { XorScndDone = true; }
                                 else { Mx1.LclIntersectRecc.Clear(); Mx1.LclIntersectRecc.Add(cv); }
                             }
@@ -600,9 +600,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR1);
+                            Prism OuterSlab = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Add(x); }
                         }
@@ -612,9 +612,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR3);
+                            Prism OuterSlab = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -624,9 +624,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR5);
+                            Prism OuterSlab = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -636,9 +636,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR11);
+                            Prism OuterSlab = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -648,9 +648,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR33);
+                            Prism OuterSlab = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -660,9 +660,9 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR55);
+                            Prism OuterSlab = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.CreateMe(); AppConstants.DifrPrsms3DSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input) { XoringSubsDone = true; }
                             else { Mx.LclIntersectRecc.Clear(); Mx.LclIntersectRecc.Add(x); }
                         }
@@ -951,13 +951,13 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR1);
+                            Prism OuterSlab = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
                             // PdateMe rebuilds Input from Position3D, so Mx takes a new array.
                             // After that, the reference test against x.Input cannot match on this
                             // branch.
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); AppConstants.RctSubs.Add(OuterSlab); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -970,10 +970,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR3);
+                            Prism OuterSlab = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -981,7 +981,7 @@ namespace Rectangles
                             }
                             // The same slab may be added to RctSubs more than once; List.Add does
                             // not reject duplicates.
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            AppConstants.RctSubs.Add(OuterSlab);
                         }
                         catch (Exception ex) { }
                     }
@@ -989,10 +989,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR5);
+                            Prism OuterSlab = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1005,10 +1005,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR11);
+                            Prism OuterSlab = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1021,10 +1021,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR33);
+                            Prism OuterSlab = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1041,10 +1041,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR55);
+                            Prism OuterSlab = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1174,10 +1174,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR1);
+                            Prism OuterSlab = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); AppConstants.RctSubs.Add(OuterSlab); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1190,16 +1190,16 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR3);
+                            Prism OuterSlab = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
                                 AppConstants.RctSubs.Remove(Mx);
                             }
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            AppConstants.RctSubs.Add(OuterSlab);
                         }
                         catch (Exception ex) { }
                     }
@@ -1207,10 +1207,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR5);
+                            Prism OuterSlab = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1223,10 +1223,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR11);
+                            Prism OuterSlab = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1239,10 +1239,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR33);
+                            Prism OuterSlab = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1259,10 +1259,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR55);
+                            Prism OuterSlab = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1378,10 +1378,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR1);
+                            Prism OuterSlab = new Prism(iR1);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); AppConstants.RctSubs.Add(Mr2olx); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); AppConstants.RctSubs.Add(OuterSlab); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx.Input = iR2; AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1394,16 +1394,16 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR3);
+                            Prism OuterSlab = new Prism(iR3);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR4); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
                                 AppConstants.RctSubs.Remove(Mx);
                             }
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            AppConstants.RctSubs.Add(OuterSlab);
                         }
                         catch (Exception ex) { }
                     }
@@ -1411,10 +1411,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR5);
+                            Prism OuterSlab = new Prism(iR5);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR6); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1427,10 +1427,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR11);
+                            Prism OuterSlab = new Prism(iR11);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR22); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1443,10 +1443,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR33);
+                            Prism OuterSlab = new Prism(iR33);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR44); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
@@ -1463,10 +1463,10 @@ namespace Rectangles
                     {
                         try
                         {
-                            Prism Mr2olx = new Prism(iR55);
+                            Prism OuterSlab = new Prism(iR55);
                             AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear();
-                            Mr2olx.AttachToParent(MyParent); Mr2olx.PrismColor = PrismColor; Mr2olx.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); Mr2olx.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
-                            AppConstants.RctSubs.Add(Mr2olx);
+                            OuterSlab.AttachToParent(MyParent); OuterSlab.PrismColor = PrismColor; OuterSlab.CreateMe(); Move3d mV1 = new Move3d(4, 4, 4); OuterSlab.ReceiveMove(mV1); Mx = new Prism(iR66); AppConstants.LftPolygonP.Clear(); AppConstants.RghtPolygonP.Clear(); AppConstants.TopPolygonP.Clear(); AppConstants.BttmPolygonP.Clear(); AppConstants.BckPolygonP.Clear(); AppConstants.FrntPolygonP.Clear(); Mx.AttachToParent(MyParent); Mx.PrismColor = AppConstants.VluesIso.BackColor; Mx.PdateMe();
+                            AppConstants.RctSubs.Add(OuterSlab);
                             if (x.Input == Mx.Input)
                             {
                                 x.XoredByMeDone = true;
